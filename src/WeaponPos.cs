@@ -15,6 +15,26 @@ public partial class WeaponPos : MonoBehaviour {
     public DB_WeaponsType mMissileType;
     public DB_WeaponsType mLaserType;
 
+    /// <summary>
+    /// Records the weapon as this plane's current one of its category (Type 1, 2 or 3); any other
+    /// Type is ignored. A null type throws, like GetTranByType.
+    /// </summary>
+    public void ChangeType(DB_WeaponsType _type)
+    {
+        switch (_type.Type)
+        {
+            case 1:
+                mBallisticType = _type;
+                break;
+            case 2:
+                mLaserType = _type;
+                break;
+            case 3:
+                mMissileType = _type;
+                break;
+        }
+    }
+
     public void ChangeTypeById(int _id)
     {
         DB_WeaponsType t = GoodsData.GetWeaponsTypeByIndex(_id);

@@ -1,0 +1,58 @@
+using System.Text;
+using UnityEngine;
+
+/// <summary>Stands in for the touch screen: clicks sent as NGUI sends them, and the screen as text.</summary>
+public static class Host
+{
+    /// <summary>
+    /// Parses "object path" "Method" ["argument object path"]; paths may hold spaces, so the method is
+    /// the word after the longest prefix that names an active object.
+    /// </summary>
+    public static string Click(string line)
+    {
+        string[] words = line.Trim().Split(' ');
+        for (int i = words.Length - 1; i >= 1; i--)
+        {
+            string path = string.Join(" ", words, 0, i);
+            if (GameObject.Find(path) == null) continue;
+            string arg = i + 1 < words.Length ? string.Join(" ", words, i + 1, words.Length - i - 1) : null;
+            return Send(path, words[i], arg);
+        }
+        return "No active object in: " + line;
+    }
+
+    /// <summary>A button click: the method is sent to the target with the button's object as argument.</summary>
+    public static string Send(string path, string method, string argPath = null)
+    {
+        GameObject target = GameObject.Find(path);
+        if (target == null) return "No active object " + path;
+        GameObject arg = null;
+        if (argPath != null)
+        {
+            arg = GameObject.Find(argPath);
+            if (arg == null) return "No active object " + argPath;
+        }
+        target.SendMessage(method, arg);
+        return null;
+    }
+
+    /// <summary>The active objects under "UI Root" with their label texts.</summary>
+    public static string Screen()
+    {
+        StringBuilder sb = new StringBuilder();
+        sb.AppendLine("== " + Application.loadedLevelName + " at " + Time.time.ToString("0.0") + " s ==");
+        GameObject root = GameObject.Find("UI Root");
+        if (root != null) Write(root.transform, "", sb);
+        return sb.ToString();
+    }
+
+    static void Write(Transform t, string indent, StringBuilder sb)
+    {
+        if (!t.gameObject.activeSelf) return;
+        UILabel label = t.GetComponent<UILabel>();
+        sb.Append(indent).Append(t.name);
+        if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) sb.Append(": \"").Append(label.text).Append('"');
+        sb.AppendLine();
+        foreach (Transform child in t) Write(child, indent + "  ", sb);
+    }
+}

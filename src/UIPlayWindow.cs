@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle HUD, named "UIPlayWindow" under "UI Root/Camera/UI": the count of enemies left, the
+/// controls (the fire button), and bWudi, which makes the player invincible while set.
+/// </summary>
+public class UIPlayWindow : MonoBehaviour
+{
+    public UILabel m_enemylabel;
+    public GameObject m_controls;
+    public bool bWudi;
+    /// <summary>
+    /// Seconds one press of the fire button keeps the weapons firing.
+    /// </summary>
+    public float m_FireTime = 1f;
+
+    private WeaponsManager m_weapons;
+
+    void Start()
+    {
+        // Also registers this window as NewEnemy.m_playwindow, which every kill updates.
+        NewEnemy.ShowLabel();
+    }
+
+    /// <summary>
+    /// Enemies of all waves not shot down yet.
+    /// </summary>
+    public void ShowEnemyLabel()
+    {
+        m_enemylabel.text = (NewEnemy.m_daycount - NewEnemy.m_Count).ToString();
+    }
+
+    public void PlayerDeath()
+    {
+        StopFire();
+        m_controls.SetActive(false);
+    }
+
+    /// <summary>
+    /// The fire button: every weapon of the player's plane fires for m_FireTime seconds.
+    /// </summary>
+    public void Fire()
+    {
+        if (!m_weapons)
+        {
+            GameObject player = GameObject.Find("MoveParent/WW2");
+            if (!player)
+            {
+                return;
+            }
+            m_weapons = player.GetComponentInChildren<WeaponsManager>();
+        }
+        m_weapons.BallisticFire();
+        m_weapons.LaserFire();
+        m_weapons.MissileFire();
+        CancelInvoke("StopFire");
+        Invoke("StopFire", m_FireTime);
+    }
+
+    void StopFire()
+    {
+        if (m_weapons)
+        {
+            m_weapons.Stop();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Replacement of NGUI's UITexture: a widget showing one texture.
+using UnityEngine;
+
+public class UITexture : UIWidget
+{
+	public Texture mainTexture;
+}

@@ -1,0 +1,218 @@
+// Stand-in for UnityEngine's physics: Collider/BoxCollider/SphereCollider/Rigidbody as data, Physics.Raycast/OverlapSphere as plain geometry over enabled colliders of active scene objects; no simulation, no collision or trigger messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+
+		// Distance along the (normalized) ray to the first hit of the surface, from outside.
+		internal virtual bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			return false;
+		}
+
+		internal virtual bool OverlapsSphere(Vector3 centre, float radius)
+		{
+			return false;
+		}
+	}
+
+	/// <summary>Oriented box: center and size in local space, scaled by transform.lossyScale.</summary>
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+
+		// Box centre (world), rotation and half extents (world units, along the box axes).
+		void Frame(out Vector3 worldCentre, out Quaternion rotation, out Vector3 half)
+		{
+			Vector3 s = transform.lossyScale;
+			rotation = Quaternion.Normalize(transform.rotation);
+			worldCentre = transform.position + rotation * Vector3.Scale(center, s);
+			half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) * 0.5f;
+		}
+
+		internal override bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			Vector3 c, half;
+			Quaternion rot;
+			Frame(out c, out rot, out half);
+			Quaternion inv = Quaternion.Inverse(rot);
+			Vector3 o = inv * (ray.origin - c);
+			Vector3 d = inv * ray.direction;
+			if (Math.Abs(o.x) <= half.x && Math.Abs(o.y) <= half.y && Math.Abs(o.z) <= half.z)
+				return false; // rays starting inside a collider do not hit it
+			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
+			int axis = -1;
+			float sign = 0f;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Math.Abs(d[i]) < 1E-9f)
+				{
+					if (Math.Abs(o[i]) > half[i]) return false;
+					continue;
+				}
+				float t1 = (-half[i] - o[i]) / d[i], t2 = (half[i] - o[i]) / d[i];
+				float near = Math.Min(t1, t2), far = Math.Max(t1, t2);
+				if (near > tMin) { tMin = near; axis = i; sign = d[i] > 0f ? -1f : 1f; }
+				if (far < tMax) tMax = far;
+				if (tMin > tMax) return false;
+			}
+			if (axis < 0 || tMin < 0f) return false;
+			Vector3 n = Vector3.zero;
+			n[axis] = sign;
+			distance = tMin;
+			normal = rot * n;
+			return true;
+		}
+
+		internal override bool OverlapsSphere(Vector3 centre, float radius)
+		{
+			Vector3 c, half;
+			Quaternion rot;
+			Frame(out c, out rot, out half);
+			Vector3 p = Quaternion.Inverse(rot) * (centre - c);
+			Vector3 closest = new Vector3(Mathf.Clamp(p.x, -half.x, half.x), Mathf.Clamp(p.y, -half.y, half.y), Mathf.Clamp(p.z, -half.z, half.z));
+			return (p - closest).sqrMagnitude <= radius * radius;
+		}
+	}
+
+	/// <summary>Sphere: center in local space, radius scaled by the largest axis of transform.lossyScale.</summary>
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+
+		void Frame(out Vector3 worldCentre, out float worldRadius)
+		{
+			Vector3 s = transform.lossyScale;
+			worldCentre = transform.position + Quaternion.Normalize(transform.rotation) * Vector3.Scale(center, s);
+			worldRadius = Math.Abs(radius) * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+		}
+
+		internal override bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			Vector3 c;
+			float r;
+			Frame(out c, out r);
+			Vector3 oc = ray.origin - c;
+			float cc = oc.sqrMagnitude - r * r;
+			if (cc <= 0f) return false; // starts inside
+			float b = Vector3.Dot(oc, ray.direction);
+			float disc = b * b - cc;
+			if (disc < 0f) return false;
+			float t = -b - (float)Math.Sqrt(disc);
+			if (t < 0f) return false;
+			distance = t;
+			normal = (ray.GetPoint(t) - c).normalized;
+			return true;
+		}
+
+		internal override bool OverlapsSphere(Vector3 centre, float radius)
+		{
+			Vector3 c;
+			float r;
+			Frame(out c, out r);
+			return (centre - c).magnitude <= r + radius;
+		}
+	}
+
+	/// <summary>No simulation: velocity is plain data; forces are only added up in addedForce.</summary>
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		/// <summary>Stand-in only: the sum of the forces given to AddForce/AddExplosionForce.</summary>
+		public Vector3 addedForce;
+
+		public void AddForce(Vector3 force)
+		{
+			addedForce += force;
+		}
+
+		/// <summary>Force from explosionPosition (lowered by upwardsModifier) towards the body, fading linearly to 0 at explosionRadius.</summary>
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
+		{
+			Vector3 pos = transform.position;
+			float dist = Vector3.Distance(pos, explosionPosition);
+			if (explosionRadius > 0f && dist > explosionRadius)
+				return;
+			float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
+			Vector3 dir = (pos - (explosionPosition - Vector3.up * upwardsModifier)).normalized;
+			addedForce += dir * (explosionForce * scale);
+		}
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider { get; internal set; }
+		public Vector3 point { get; internal set; }
+		public Vector3 normal { get; internal set; }
+		public float distance { get; internal set; }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+
+	public static class Physics
+	{
+		static List<Collider> ActiveColliders()
+		{
+			List<Collider> result = new List<Collider>();
+			foreach (Collider c in Engine.FindAll<Collider>())
+			{
+				if (c != null && c.enabled)
+					result.Add(c);
+			}
+			return result;
+		}
+
+		/// <summary>Nearest enabled collider (triggers included, as Unity's default) hit by the ray within maxDistance.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			bool found = false;
+			float best = maxDistance;
+			foreach (Collider c in ActiveColliders())
+			{
+				float d;
+				Vector3 n;
+				if (c.IntersectRay(ray, out d, out n) && d <= best)
+				{
+					best = d;
+					found = true;
+					hitInfo = new RaycastHit();
+					hitInfo.collider = c;
+					hitInfo.distance = d;
+					hitInfo.point = ray.GetPoint(d);
+					hitInfo.normal = n;
+				}
+			}
+			return found;
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+		{
+			return Raycast(ray, out hitInfo, float.PositiveInfinity);
+		}
+
+		/// <summary>Enabled colliders touching or inside the sphere.</summary>
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			List<Collider> result = new List<Collider>();
+			foreach (Collider c in ActiveColliders())
+			{
+				if (c.OverlapsSphere(position, radius))
+					result.Add(c);
+			}
+			return result.ToArray();
+		}
+	}
+}

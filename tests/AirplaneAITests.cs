@@ -1,0 +1,192 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class AirplaneAITests
+{
+    static GoodsBirth Goods() { return GameObject.Find("GoodsBirth").GetComponent<GoodsBirth>(); }
+    static AirplaneAI Plane(string name) { return GameObject.Find("GoodsBirth/" + name).GetComponent<AirplaneAI>(); }
+    static T Get<T>(AirplaneAI ai, string field)
+    {
+        return (T)typeof(AirplaneAI).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ai);
+    }
+    static AirplaneState State(AirplaneAI ai) { return Get<AirplaneState>(ai, "mCurrentPlaneState"); }
+    // A trigger the plane flies into, as the physics engine reports it.
+    static void Enter(AirplaneAI ai, GameObject other) { ai.SendMessage("OnTriggerEnter", other.GetComponent<Collider>()); }
+    static float AngleTo(AirplaneAI ai, Vector3 point) { return Vector3.Angle(ai.transform.forward, point - ai.transform.position); }
+    static Vector3 Player() { return GameObject.Find("WW2").transform.position; }
+
+    static void StartBattle(int level = 1)
+    {
+        TestHost.Start("AirplaneAI");
+        EnemyData.Level = level;
+        Engine.Run(0.1f);
+    }
+
+    [Fact]
+    public void SpawnsBothSidesWithTheLevelsCheckpoint()
+    {
+        StartBattle(3);
+        GoodsBirth goods = Goods();
+        Assert.Equal(3, AirplaneAI.mFriends.Count);
+        Assert.Equal(5, AirplaneAI.mEnemys.Count);
+        Assert.Equal(goods.mFriendList, AirplaneAI.mFriends);
+        Assert.Equal(goods.mEnemyList, AirplaneAI.mEnemys);
+        Assert.All(AirplaneAI.mFriends, p => Assert.True(p.GetComponent<AirplaneAI>().GetFriend()));
+        Assert.All(AirplaneAI.mEnemys, p => Assert.False(p.GetComponent<AirplaneAI>().GetFriend()));
+        AirplaneAI enemy = Plane("Enemy0");
+        Assert.Same(goods, enemy.mGoodBirth);
+        Assert.Equal(BulletBelong.Enemy, enemy.mWeaponsManager.mBulletBelong);
+        Assert.Equal(BulletBelong.Player, Plane("Friend0").mWeaponsManager.mBulletBelong);
+        // CHECKPOINT 3: Speed 5000 is 50 units a physics step, Health 130.
+        Vector3 from = enemy.transform.position;
+        Engine.Run(0.02f);
+        Assert.Equal(50f, Vector3.Distance(from, enemy.transform.position), 1);
+        enemy.BeAttack(129, BulletBelong.Enemy);
+        Assert.True(enemy.gameObject.activeSelf);
+        enemy.BeAttack(1, BulletBelong.Enemy);
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WandersBetweenSkyTargetPoints()
+    {
+        StartBattle();
+        AirplaneAI friend = Plane("Friend0");
+        // Only its own side's spawn point sets a plane wandering.
+        Enter(friend, GameObject.Find("GoodsBirth/EnemyPos"));
+        Assert.Equal(AirplaneState.Forward, State(friend));
+        Enter(friend, GameObject.Find("GoodsBirth/FriendPos"));
+        Assert.Equal(AirplaneState.IdleFly, State(friend));
+        Transform target = friend.mSpaceTarget;
+        Assert.Same(GameObject.Find("SkyTarget").transform, target.parent);
+        friend.transform.position = target.position + new Vector3(0, 0, -30000);
+        friend.transform.rotation = Quaternion.LookRotation(Vector3.right);
+        Engine.Run(5f);
+        Assert.True(AngleTo(friend, target.position) < 5f);
+        GameObject cube = new GameObject("Cube");
+        cube.AddComponent<BoxCollider>();
+        Enter(friend, cube);
+        Assert.NotSame(target, friend.mSpaceTarget);
+        Assert.Same(target.parent, friend.mSpaceTarget.parent);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PicksATargetOfTheOtherSideTurnsAndAttacks()
+    {
+        StartBattle();
+        AirplaneAI friend = Plane("Friend0");
+        Enter(friend, GameObject.Find("GoodsBirth/FriendPos"));
+        // The first attack waits for the 30 s attack interval.
+        Engine.Run(29.8f);
+        Assert.Equal(AirplaneState.IdleFly, State(friend));
+        Engine.Run(0.2f);
+        GameObject target = Get<GameObject>(friend, "mAttackTarget");
+        Assert.Contains(target, AirplaneAI.mEnemys);
+        for (int i = 0; i < 500 && State(friend) != AirplaneState.Attacking; i++) Engine.Run(0.02f);
+        Assert.Equal(AirplaneState.Attacking, State(friend));
+        Assert.True(AngleTo(friend, target.transform.position) < 5f);
+        Engine.Run(0.1f);
+        Assert.Contains(Engine.Roots, g => g.name == "Bullet(Clone)" && Vector3.Distance(g.transform.position, friend.transform.position) < 500);
+        // A burst lasts 100 physics steps, then the plane wanders again.
+        Engine.Run(2.1f);
+        Assert.Equal(AirplaneState.IdleFly, State(friend));
+        Assert.Null(Get<GameObject>(friend, "mAttackTarget"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EnemyDodgesThePlayerWithin150()
+    {
+        StartBattle();
+        AirplaneAI enemy = Plane("Enemy0");
+        enemy.transform.position = Player() + new Vector3(0, 100, 0);
+        Engine.Run(0.02f);
+        Assert.Equal(AirplaneState.Avoid, State(enemy));
+        // The dodge lasts 10 s, then the plane wanders again.
+        Engine.Run(9.5f);
+        Assert.Equal(AirplaneState.Avoid, State(enemy));
+        Engine.Run(0.6f);
+        Assert.Equal(AirplaneState.IdleFly, State(enemy));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void LocksOnToVisibleEnemiesWithin800UpToThree()
+    {
+        StartBattle();
+        AirplaneAI[] enemies = Enumerable.Range(0, 4).Select(i => Plane("Enemy" + i)).ToArray();
+        foreach (AirplaneAI e in enemies) e.SendMessage("OnBecameVisible");
+        // Held in front of the player for the second the lock takes.
+        for (int step = 0; step < 55; step++)
+        {
+            for (int i = 0; i < 4; i++) enemies[i].transform.position = Player() + new Vector3(i * 100 - 150, 0, 500);
+            Engine.Run(0.02f);
+        }
+        Assert.Equal(3, AirplaneAI.mCurrentLockNum);
+        Assert.Equal(3, enemies.Count(e => Get<bool>(e, "bLock")));
+        Transform canvas = GameObject.Find("Canvas").transform;
+        Assert.Equal(4, Enumerable.Range(0, canvas.childCount).Count(i => canvas.GetChild(i).gameObject.activeSelf));
+        AirplaneAI locked = enemies.First(e => Get<bool>(e, "bLock"));
+        locked.SendMessage("OnBecameInvisible");
+        Assert.Equal(2, AirplaneAI.mCurrentLockNum);
+        Assert.False(Get<bool>(locked, "bLock"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void KillsLeaveTheirSideAndOnlyPlayerKillsCount()
+    {
+        StartBattle();
+        GoodsBirth goods = Goods();
+        GameObject friend = Plane("Friend0").gameObject;
+        friend.GetComponent<AirplaneAI>().BeAttack(1000, BulletBelong.Enemy);
+        Assert.False(friend.activeSelf);
+        Assert.DoesNotContain(friend, AirplaneAI.mFriends);
+        Assert.DoesNotContain(friend, goods.mFriendList);
+        GameObject enemy = Plane("Enemy0").gameObject;
+        enemy.GetComponent<AirplaneAI>().BeAttack(1000, BulletBelong.Enemy);
+        Assert.DoesNotContain(enemy, AirplaneAI.mEnemys);
+        Assert.DoesNotContain(enemy, goods.mEnemyList);
+        Assert.Equal(0, GoodsBirth.mTargetCurrentNum);
+        Plane("Enemy1").BeAttack(1000, BulletBelong.Player);
+        Assert.Equal(1, GoodsBirth.mTargetCurrentNum);
+        Assert.Equal(3, goods.mEnemyList.Count);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void CheckWinShowsTheWinWindowAtTheTarget()
+    {
+        StartBattle();
+        const string win = "UI Root/Camera/UI/UIWinWindow(Clone)";
+        for (int i = 0; i < 4; i++) Plane("Enemy" + i).BeAttack(1000, BulletBelong.Player);
+        Engine.Run(0.1f);
+        Assert.Null(GameObject.Find(win));
+        Plane("Enemy4").BeAttack(1000, BulletBelong.Player);
+        Engine.Run(0.5f);
+        Assert.Equal(5, GoodsBirth.mTargetCurrentNum);
+        Assert.NotNull(GameObject.Find(win));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EachPlayerRocketHitsAnEnemyOnce()
+    {
+        StartBattle();
+        AirplaneAI enemy = Plane("Enemy0");
+        GameObject rocket = new GameObject("PlayerRocket");
+        rocket.AddComponent<SphereCollider>();
+        Enter(enemy, rocket);
+        Enter(enemy, rocket);
+        // Health 110 at level 1, less one rocket's 10.
+        enemy.BeAttack(99, BulletBelong.Player);
+        Assert.True(enemy.gameObject.activeSelf);
+        enemy.BeAttack(1, BulletBelong.Player);
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+}

@@ -1,0 +1,297 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    const string UI = "UI Root/Camera/UI/", Hud = UI + "UIPlayWindow", Win = UI + "UIWinWindow(Clone)";
+
+    // The level and plane the level select and shop would have saved.
+    static void StartBattle(int level = 1, int ship = 1)
+    {
+        TestHost.Start("Classic");
+        EnemyData.Level = level;
+        PlayerPrefs.SetInt("BattleShip", ship);
+        PlayerPrefs.SetInt("Level" + level, 0);
+        PlayerPrefs.SetInt("Level" + (level + 1), -1);
+        Engine.Run(0.02f);
+    }
+
+    static GameObject Player() { return GameObject.Find("MoveParent/WW2"); }
+    static FlightOnHit Hit() { return Player().GetComponent<FlightOnHit>(); }
+    static List<GameObject> Enemies() { return Children("enemy").Select(t => t.gameObject).ToList(); }
+    static IEnumerable<Transform> Children(string path) { return GameObject.Find(path).transform.Cast<Transform>(); }
+    static List<GameObject> Active() { return Enemies().Where(e => e.activeSelf).ToList(); }
+    static void Kill(GameObject e) { e.GetComponent<HealthManager>().BeAttacked(10000, BulletBelong.Player); }
+    static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+    // Puts an enemy right in front of the player, facing the given way.
+    static Transform Place(GameObject e, float ahead, Vector3 facing)
+    {
+        Transform p = Player().transform;
+        e.transform.position = p.position + p.forward * ahead;
+        e.transform.rotation = Quaternion.LookRotation(facing);
+        return e.transform;
+    }
+
+    static float AngleToPlayer(GameObject e) { return Vector3.Angle(e.transform.forward, Player().transform.position - e.transform.position); }
+
+    static void RunUntil(System.Func<bool> done, float max) { for (float t = 0; t < max && !done(); t += 0.02f) Engine.Run(0.02f); }
+
+    [Fact]
+    public void WavesSpawnOnTimeFarFromThePlayerFiveActiveRestQueued()
+    {
+        StartBattle();
+        Assert.Equal(8, NewEnemy.m_daycount);
+        Assert.Equal("8", Text(Hud + "/Enemy/Count"));
+        Engine.Run(0.9f);
+        Assert.Empty(Enemies());
+        RunUntil(() => Enemies().Count > 0, 0.3f); // spawned this frame, not moved yet
+        List<Vector3> points = Children("SkyTarget").Select(t => t.position).ToList();
+        Assert.Equal(4, Enemies().Count);
+        Assert.Equal(2, Enemies().Count(e => e.name == "11"));
+        List<Vector3> used = Enemies().Select(e => e.transform.position - new Vector3(0, 0, 20)).ToList();
+        Assert.All(used, p => Assert.Contains(p, points));
+        Assert.All(used, p => Assert.True(Vector3.Distance(p, Player().transform.position) >= 200));
+        // The second wave 15 s later: 8 planes, five of them flying.
+        Engine.Run(14.7f);
+        Assert.Equal(4, Enemies().Count);
+        Engine.Run(0.4f);
+        Assert.Equal(8, Enemies().Count);
+        Assert.Equal(5, Active().Count);
+        GameObject queued = Enemies().First(e => !e.activeSelf);
+        Kill(Active()[0]);
+        Assert.True(queued.activeSelf);
+        Assert.Equal(5, Active().Count);
+        Assert.Equal(1, NewEnemy.m_Count);
+        Assert.Equal("7", Text(Hud + "/Enemy/Count"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EnemyPlanesChaseFireWhenThePlayerIsAheadAndDie()
+    {
+        StartBattle();
+        Engine.Run(1.1f);
+        GameObject raider = Enemies().First(e => e.name == "11");
+        EnemyAi ai = raider.GetComponent<EnemyAi>();
+        // Raider: Armor 100 × level 1's HealthAddition 1.05.
+        Assert.Equal(105f, ai.mTotalHealth, 3);
+        Assert.True(ai.bEnbleBallistics && !ai.bEnbleLaser && !ai.bEnbleMissile);
+        // It turns after the player at its RotationSpeed, 40 degrees a second.
+        Place(raider, 2000, Vector3.right);
+        Engine.Run(0.6f);
+        float before = AngleToPlayer(raider);
+        Engine.Run(1f);
+        Assert.InRange(before - AngleToPlayer(raider), 25, 45);
+        Engine.Run(2f);
+        Assert.InRange(AngleToPlayer(raider), 0, 5);
+        // The player ahead (CheckForwardAttack) makes it fire; its gun hits the player.
+        Place(raider, 300, -Player().transform.forward);
+        raider.transform.FindChild("CheckForwardAttack").SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
+        Engine.Run(0.1f);
+        Assert.Contains(Engine.Roots, g => g.name == "Bullet(Clone)");
+        Engine.Run(0.2f);
+        // Damage 5 × AttackAddition 1.05 × the level's 1, truncated.
+        Assert.Equal(995f, Hit().m_Health);
+        ai.NeedAvoid();
+        Engine.Run(0.5f);
+        Assert.True(AngleToPlayer(raider) > 30);
+        // Dies at 0 health; enemy shots do not hurt it.
+        raider.GetComponent<HealthManager>().BeAttacked(104, BulletBelong.Player);
+        raider.GetComponent<HealthManager>().BeAttacked(50, BulletBelong.Enemy);
+        Assert.True(raider.activeSelf);
+        raider.GetComponent<HealthManager>().BeAttacked(1, BulletBelong.Player);
+        Assert.False(raider.activeSelf);
+        Assert.Equal(1, NewEnemy.m_Count);
+        Assert.DoesNotContain(ai, EnemyAi.mEnemyScritp);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PlayersGunsShootDownAnEnemyAndTheLastKillWins()
+    {
+        StartBattle();
+        Engine.Run(16.2f);
+        GameObject first = Active()[0];
+        Place(first, 150, Player().transform.forward);
+        TestHost.Click(Hud, "Fire");
+        RunUntil(() => !first.activeSelf, 1f);
+        Assert.False(first.activeSelf);
+        while (Active().Count > 0) Kill(Active()[0]);
+        Engine.Run(0.1f);
+        // Full armor: 3 stars, the whole reward 100 + 10 × 1 on a first clear.
+        Assert.Equal("110", Text(Win + "/Money/Value"));
+        Assert.Equal("8", Text(Win + "/Kill/Value"));
+        Assert.Equal(110, UIShopData.Money);
+        Assert.Equal(3, PlayerPrefs.GetInt("Level1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
+        TestHost.Click(Win, "Closed");
+        Engine.Run(0.1f);
+        Assert.Equal("Sence_Menu", Application.loadedLevelName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Wins the level with the given armor left, after the saved stars of an earlier clear.
+    static int Reward(int level, float armorLeft, int starsBefore)
+    {
+        StartBattle(level);
+        PlayerPrefs.SetInt("Level" + level, starsBefore);
+        Hit().m_Health = Hit().mTotalHealth * armorLeft;
+        Engine.Run(16.2f);
+        while (Active().Count > 0) Kill(Active()[0]);
+        Engine.Run(0.1f);
+        return UIShopData.Money;
+    }
+
+    [Fact]
+    public void CoinsByFirstClearFractionsAndReplayMoney()
+    {
+        Assert.Equal(88, Reward(1, 0.5f, 0));      // 2 stars at once: 0.8 of 110
+        Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
+        Assert.Equal(22, Reward(1, 0.9f, 2));      // 2 -> 3 stars: 0.2 of 110
+        Assert.Equal(21, Reward(1, 0.2f, 3));      // no better: ReplayMoney 20 + 1
+        Assert.Equal(3, PlayerPrefs.GetInt("Level1"));
+        // Level 5's first clear opens a plane: the info window, then the menu.
+        Reward(5, 1f, 0);
+        TestHost.Click(Win, "Closed");
+        Engine.Run(0.1f);
+        Assert.True(GameObject.Find(UI + "UIInfoWindow(Clone)/Flight").activeSelf);
+        TestHost.Click(UI + "UIInfoWindow(Clone)", "Closed");
+        Engine.Run(0.1f);
+        Assert.Equal("Sence_Menu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void PlayerArmorSmokeDeathAndFail()
+    {
+        StartBattle(1, 2);
+        GameObject player = Player();
+        Assert.Equal(2000f, Hit().mTotalHealth);
+        HealthManager health = player.GetComponent<HealthManager>();
+        health.BeAttacked(800, BulletBelong.Enemy);
+        Assert.Equal(1200f, Hit().m_Health);
+        Engine.Run(1.1f);
+        // Ramming an enemy at 60% armor: smoke, 2 armor, a camera shake.
+        GameObject enemy = Enemies()[0];
+        enemy.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
+        Assert.True(Hit().mSmoke1.activeSelf);
+        Assert.False(Hit().mSmoke2.activeSelf);
+        Engine.Run(0.1f);
+        Assert.NotEqual(new Vector3(0, 6, -25), GameObject.Find("MoveParent/FlightCamera").transform.localPosition);
+        health.BeAttacked(600, BulletBelong.Enemy);
+        Engine.Run(1f);
+        enemy.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
+        Assert.True(Hit().mSmoke2.activeSelf);
+        Assert.Equal(0.298f, GameObject.Find("MoveParent").GetComponent<Move>().GetResultStar(), 3);
+        UIPlayWindow hud = GameObject.Find(Hud).GetComponent<UIPlayWindow>();
+        hud.bWudi = true;
+        health.BeAttacked(5000, BulletBelong.Enemy);
+        Assert.True(player.activeSelf);
+        hud.bWudi = false;
+        health.BeAttacked(5000, BulletBelong.Enemy);
+        Assert.False(player.activeSelf);
+        Assert.Null(GameObject.Find(Hud + "/Controls"));
+        Assert.False(GameObject.Find("MoveParent").GetComponent<Move>().enabled);
+        Assert.Contains(Engine.Roots, g => g.name == "WW2jp_Deadnoplane(Clone)");
+        Engine.Run(1.1f);
+        TestHost.Click(UI + "UIFailWindow(Clone)", "Closed");
+        Engine.Run(0.1f);
+        Assert.Equal("Sence_Menu", Application.loadedLevelName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WeaponChoiceIsSavedAndReadBack()
+    {
+        StartBattle();
+        Transform model = GameObject.Find("MoveParent/WW2/Swallow").transform;
+        WeaponUI picker = new GameObject("WeaponUI").AddComponent<WeaponUI>();
+        picker.mPlane = model;
+        Engine.Run(0.02f);
+        picker.ChangeWeapons(new GameObject("w4"));
+        picker.ChangeWeapons(new GameObject("w2"));
+        Assert.Equal(4, model.GetComponent<WeaponPos>().mBallisticType.Id);
+        Assert.Equal(2, model.GetComponent<WeaponPos>().mLaserType.Id);
+        Assert.Equal(2, PlayerPrefs.GetInt("mLaserId"));
+        // Plane 1's stock weapons, then its own choice, kept across a restart.
+        Assert.Null(WeaponData.GetWeaponTypeLaserByPlaneId(1));
+        WeaponData.SavePlaneWeapons(1, 4, 2, 5);
+        TestHost.Restart("Classic");
+        Engine.Run(0.02f);
+        WeaponPos pos = GameObject.Find("MoveParent/WW2/Swallow").GetComponent<WeaponPos>();
+        Assert.Equal(new[] { 4, 2, 5 }, new[] { pos.mBallisticType.Id, pos.mLaserType.Id, pos.mMissileType.Id });
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EffectsAndHudAidsRunOverTime()
+    {
+        StartBattle();
+        Transform model = GameObject.Find("MoveParent/WW2/Swallow").transform;
+        Transform sun = GameObject.Find("Sun").transform, carrier = GameObject.Find("Scene/carrier").transform;
+        Vector3 sunAt = sun.position, carrierAt = carrier.position;
+        // Shooting the balloon: muzzle flashes hiding again, damage, an explosion.
+        GameObject.Find("MoveParent").transform.LookAt(GameObject.Find("Scene/balloon").transform);
+        TestHost.Click(Hud, "Fire");
+        Engine.Run(0.04f);
+        Assert.True(model.FindChild("Z1/fire").gameObject.activeSelf);
+        Engine.Run(0.6f);
+        Assert.True(GameObject.Find("Scene/balloon").GetComponent<DamageManager>().HP <= 0);
+        Assert.True(Engine.Roots.First(g => g.name == "Explosion_08(Clone)").GetComponent<Light>().intensity < 4);
+        Engine.Run(0.5f);
+        Assert.False(model.FindChild("Z1/fire").gameObject.activeSelf);
+        Assert.False(model.FindChild("laser ready").gameObject.activeSelf);
+        Assert.Equal(3000f, RenderSettings.fogEndDistance);
+        // Spins, bobbing and the sun's orbit.
+        Assert.NotEqual(0f, model.FindChild("propeller").localEulerAngles.z);
+        Assert.NotEqual(carrierAt.y, carrier.position.y);
+        Assert.NotEqual(sunAt, sun.position);
+        // Speed lines fly past and are gone after 5 s.
+        const string trails = "MoveParent/FlightCamera/SpeedTrail";
+        GameObject line = Children(trails).First(t => t.gameObject.activeSelf).gameObject;
+        float z = line.transform.localPosition.z;
+        Engine.Run(0.1f);
+        Assert.True(line.transform.localPosition.z < z - 200);
+        Engine.Run(5f);
+        Assert.True(line == null);
+        Assert.False(Engine.Roots.Any(g => g.name == "Explosion_08(Clone)"));
+        // The crosshair: red on an enemy in the line of fire.
+        GUITexture crosshair = GameObject.Find("AttackPoint").GetComponent<GUITexture>();
+        Assert.InRange(crosshair.transform.localPosition.x, 0.45f, 0.55f);
+        Transform player = Player().transform;
+        foreach (GameObject e in Active()) Place(e, 300, player.forward).position += player.up * 7;
+        Engine.Run(0.06f);
+        Assert.Equal(Color.red, crosshair.color);
+        // The arrow shows for an enemy behind, hides for one in view.
+        foreach (GameObject e in Active()) Place(e, -500, player.forward);
+        Engine.Run(0.04f);
+        Assert.True(GameObject.Find(Hud + "/ArrowParent/Arrow").activeSelf);
+        foreach (GameObject e in Active()) Place(e, 500, player.forward);
+        Engine.Run(0.04f);
+        Assert.Null(GameObject.Find(Hud + "/ArrowParent/Arrow"));
+        // The HUD's red flash flickers for a second, then hides.
+        GameObject red = GameObject.Find(Hud).transform.FindChild("RedBlood").gameObject;
+        red.SetActive(true);
+        Engine.Run(1.1f);
+        Assert.False(red.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WaveRuleShareRoundsUp()
+    {
+        StartBattle();
+        NewEnemy spawner = GameObject.Find("NewEnemy").GetComponent<NewEnemy>();
+        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+        object group = typeof(NewEnemy).GetMethod("FormatEnemyGroup", flags).Invoke(spawner, new object[] { "11,30,12,70" });
+        MethodInfo refresh = typeof(NewEnemy).GetMethods(flags).First(m => m.Name == "RefreshEnemy" && m.GetParameters().Length == 11);
+        // 30% and 70% of 5 planes: 1.5 and 3.5 round up to 2 and 4.
+        refresh.Invoke(spawner, new object[] { 5, group, 1f, 1f, 0, 0f, 0f, 0, 20, 1f, new PlaneAIParameter() });
+        Assert.Equal(2, Enemies().Count(e => e.name == "11"));
+        Assert.Equal(4, Enemies().Count(e => e.name == "12"));
+        Assert.Equal(5, Active().Count);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
