@@ -11,6 +11,13 @@ public static class Host
     public static string Click(string line)
     {
         string[] words = line.Trim().Split(' ');
+        // "key F2" presses a key of the device's keyboard for one frame.
+        KeyCode key;
+        if (words.Length == 2 && words[0] == "key" && System.Enum.TryParse(words[1], out key))
+        {
+            Input.PressKey(key);
+            return null;
+        }
         for (int i = words.Length - 1; i >= 1; i--)
         {
             string path = string.Join(" ", words, 0, i);
