@@ -63,7 +63,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
 	}
 
 	public class ScriptableObject : Object

@@ -20,8 +20,6 @@ namespace UnityEngine
         internal virtual string GetName() { return m_Name; }
         internal virtual void SetName(string value) { m_Name = value ?? ""; }
 
-        public int GetInstanceID() { return m_Id; }
-
         // A destroyed object compares equal to null and is false in a condition, as in Unity.
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
 
@@ -64,17 +62,6 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj)
         {
             if (!ReferenceEquals(obj, null)) Engine.DestroyNow(obj);
-        }
-
-        /// <summary>The components of that type on active scene objects.</summary>
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in Engine.FindAll<Component>())
-            {
-                if (c is T t) list.Add(t);
-            }
-            return list.ToArray();
         }
 
         public static void DontDestroyOnLoad(Object target)

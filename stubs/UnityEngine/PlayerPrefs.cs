@@ -60,10 +60,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, "s:") ?? defaultValue; }
         public static void SetString(string key, string value) { Set(key, "s:" + value); }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
-
         public static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(s_File));

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task m_Task;
@@ -48,7 +48,5 @@ namespace UnityEngine
             m_Task.Wait(TimeSpan.FromSeconds(10));
             return isDone;
         }
-
-        public void Dispose() { }
     }
 }
