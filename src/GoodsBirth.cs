@@ -39,8 +39,6 @@ public class GoodsBirth : MonoBehaviour
         AirplaneAI.mFriends.Clear();
         AirplaneAI.mEnemys.Clear();
         AirplaneAI.mCurrentLockNum = 0;
-        // The win window pays the level's money from the level rows.
-        UILevelData.Init();
 
         DB_Checkpoint checkpoint = GetCheckpoint(EnemyData.Level);
         for (int i = 0; i < mFriendNum; i++)

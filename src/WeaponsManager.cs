@@ -252,10 +252,8 @@ public class WeaponsManager : MonoBehaviour
             if (hit)
             {
                 Hit(hit, bullet.damage);
-                Destroy(bullet.obj);
-                mBullets.RemoveAt(i);
             }
-            else if (Vector3.Distance(to, bullet.start) > mShootDistance)
+            if (hit || Vector3.Distance(to, bullet.start) > mShootDistance)
             {
                 Destroy(bullet.obj);
                 mBullets.RemoveAt(i);

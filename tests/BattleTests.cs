@@ -25,7 +25,6 @@ public class BattleTests
     static IEnumerable<Transform> Children(string path) { return GameObject.Find(path).transform.Cast<Transform>(); }
     static List<GameObject> Active() { return Enemies().Where(e => e.activeSelf).ToList(); }
     static void Kill(GameObject e) { e.GetComponent<HealthManager>().BeAttacked(10000, BulletBelong.Player); }
-    static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
     // Puts an enemy right in front of the player, facing the given way.
     static Transform Place(GameObject e, float ahead, Vector3 facing)
     {
@@ -44,7 +43,7 @@ public class BattleTests
     {
         StartBattle();
         Assert.Equal(8, NewEnemy.m_daycount);
-        Assert.Equal("8", Text(Hud + "/Enemy/Count"));
+        Assert.Equal("8", TestHost.Text(Hud + "/Enemy/Count"));
         Engine.Run(0.9f);
         Assert.Empty(Enemies());
         RunUntil(() => Enemies().Count > 0, 0.3f); // spawned this frame, not moved yet
@@ -65,7 +64,7 @@ public class BattleTests
         Assert.True(queued.activeSelf);
         Assert.Equal(5, Active().Count);
         Assert.Equal(1, NewEnemy.m_Count);
-        Assert.Equal("7", Text(Hud + "/Enemy/Count"));
+        Assert.Equal("7", TestHost.Text(Hud + "/Enemy/Count"));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -122,8 +121,8 @@ public class BattleTests
         while (Active().Count > 0) Kill(Active()[0]);
         Engine.Run(0.1f);
         // Full armor: 3 stars, the whole reward 100 + 10 × 1 on a first clear.
-        Assert.Equal("110", Text(Win + "/Money/Value"));
-        Assert.Equal("8", Text(Win + "/Kill/Value"));
+        Assert.Equal("110", TestHost.Text(Win + "/Money/Value"));
+        Assert.Equal("8", TestHost.Text(Win + "/Kill/Value"));
         Assert.Equal(110, UIShopData.Money);
         Assert.Equal(3, PlayerPrefs.GetInt("Level1"));
         Assert.Equal(0, PlayerPrefs.GetInt("Level2"));

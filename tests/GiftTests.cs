@@ -18,11 +18,11 @@ public class GiftTests
         int money = UIShopData.Money;
         Assert.InRange(money, 100, 2000);
         Assert.Equal(0, money % 100);
-        Assert.Equal(money.ToString(), MenuTests.Text(Gift + "/Cards/2/Label"));
+        Assert.Equal(money.ToString(), TestHost.Text(Gift + "/Cards/2/Label"));
         Assert.Null(GameObject.Find(Gift + "/Cards/2/b1"));
         Engine.Run(1.5f);
-        Assert.NotEqual("", MenuTests.Text(Gift + "/Cards/1/Label"));
-        Assert.NotEqual("", MenuTests.Text(Gift + "/Cards/3/Label"));
+        Assert.NotEqual("", TestHost.Text(Gift + "/Cards/1/Label"));
+        Assert.NotEqual("", TestHost.Text(Gift + "/Cards/3/Label"));
         Assert.Equal(money, UIShopData.Money);
         Engine.Run(5.5f);
         Assert.Null(GameObject.Find(Gift));

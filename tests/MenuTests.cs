@@ -12,7 +12,6 @@ public class MenuTests
     const string Option = UI + "UIOptionWindow(Clone)";
     const string Help = UI + "UIHelpWindow(Clone)";
 
-    internal static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
     static float Alpha(string path) { return GameObject.Find(path).GetComponent<UIWidget>().alpha; }
 
     static void StartMenu()
@@ -69,7 +68,7 @@ public class MenuTests
         TestHost.Click(Menu, "OpenShop");
         Engine.Run(0.6f);
         Assert.Null(GameObject.Find(Menu));
-        Assert.Equal("Swallow", Text(Shop + "/Top/Name"));
+        Assert.Equal("Swallow", TestHost.Text(Shop + "/Top/Name"));
         TestHost.Click(Shop, "Closed");
         Engine.Run(1.3f);
         TestHost.Click(Menu, "OpenOption");
@@ -118,15 +117,15 @@ public class MenuTests
         TestHost.Click(Menu, "OpenShop");
         Engine.Run(1f);
         TestHost.Click(Shop, "Next");
-        Assert.Equal("Falcon", Text(Shop + "/Top/Name"));
-        Assert.Equal("3000", Text(Shop + "/Buttom/Center/Buy/Price"));
-        Assert.Equal("2000", Text(Shop + "/Buttom/Left/Armor/Value"));
+        Assert.Equal("Falcon", TestHost.Text(Shop + "/Top/Name"));
+        Assert.Equal("3000", TestHost.Text(Shop + "/Buttom/Center/Buy/Price"));
+        Assert.Equal("2000", TestHost.Text(Shop + "/Buttom/Left/Armor/Value"));
         TestHost.Click(Shop, "BuyShip");
         Assert.Equal(1, PlayerPrefs.GetInt("2"));
-        Assert.Equal("500", Text(Shop + "/Top/Money/Label"));
+        Assert.Equal("500", TestHost.Text(Shop + "/Top/Money/Label"));
         Assert.NotNull(GameObject.Find(Shop + "/Buttom/Center/Battle"));
         TestHost.Click(Shop, "Next");
-        Assert.Equal("Eagle", Text(Shop + "/Top/Name"));
+        Assert.Equal("Eagle", TestHost.Text(Shop + "/Top/Name"));
         Assert.NotNull(GameObject.Find(Shop + "/Buttom/Center/Unlock"));
         TestHost.Click(Shop, "BuyShip");
         Assert.NotNull(GameObject.Find(Shop + "/NotMoney"));
@@ -135,9 +134,9 @@ public class MenuTests
         TestHost.Click(Shop, "ChangeItem", "PlaneList/1");
         TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Armor/1");
         Assert.Equal(300, UIShopData.Money);
-        Assert.Equal("LV1", Text(Shop + "/Buttom/Left/Armor/Level"));
-        Assert.Equal("1000 + 100", Text(Shop + "/Buttom/Left/Armor/Value"));
-        Assert.Equal("400", Text(Shop + "/Buttom/Left/Armor/Price"));
+        Assert.Equal("LV1", TestHost.Text(Shop + "/Buttom/Left/Armor/Level"));
+        Assert.Equal("1000 + 100", TestHost.Text(Shop + "/Buttom/Left/Armor/Value"));
+        Assert.Equal("400", TestHost.Text(Shop + "/Buttom/Left/Armor/Price"));
         TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Armor/1");
         Assert.Equal(300, UIShopData.Money);
 
@@ -171,7 +170,7 @@ public class MenuTests
         TestHost.Click(Level, "changeStage", Level + "/Stage/Grid/2");
         Engine.Run(0.1f);
         Assert.Null(GameObject.Find(grid + "001"));
-        Assert.Equal("1", Text(grid + "022/Button/Label"));
+        Assert.Equal("1", TestHost.Text(grid + "022/Button/Label"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelState"));
         Assert.Equal(Color.green, GameObject.Find(Level + "/Stage/Grid/2").GetComponent<UILabel>().effectColor);
 
@@ -192,10 +191,10 @@ public class MenuTests
         StartMenu();
         TestHost.Click(Menu, "OpenOption");
         Engine.Run(0.6f);
-        Assert.Equal("ON", Text(Option + "/Music/State"));
+        Assert.Equal("ON", TestHost.Text(Option + "/Music/State"));
         TestHost.Click(Option, "ChangeMusic");
         Assert.Equal(0, PlayerPrefs.GetInt("Music"));
-        Assert.Equal("OFF", Text(Option + "/Music/State"));
+        Assert.Equal("OFF", TestHost.Text(Option + "/Music/State"));
         Assert.Equal(0f, Camera.main.GetComponent<AudioSource>().volume);
         TestHost.Click(Option, "ChangeSound");
         Assert.Equal(0, PlayerPrefs.GetInt("Sound"));

@@ -47,6 +47,8 @@ public static class TestHost
         Assert.True(error == null, error);
     }
 
+    public static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
     /// <summary>Static fields of the game and stand-in types go back to their values at first use.</summary>
     static void ResetStatics()
     {

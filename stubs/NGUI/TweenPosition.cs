@@ -14,6 +14,6 @@ public class TweenPosition : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		value = from * (1f - factor) + to * factor;
+		value = Vector3.Lerp(from, to, factor);
 	}
 }

@@ -15,9 +15,6 @@ public class TweenRotation : UITweener
 	// Each Euler angle is interpolated on its own, so 0 to 360 makes a full turn.
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		value = Quaternion.Euler(new Vector3(
-			Mathf.Lerp(from.x, to.x, factor),
-			Mathf.Lerp(from.y, to.y, factor),
-			Mathf.Lerp(from.z, to.z, factor)));
+		value = Quaternion.Euler(Vector3.Lerp(from, to, factor));
 	}
 }

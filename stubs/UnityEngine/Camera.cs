@@ -47,7 +47,7 @@ namespace UnityEngine
 		/// <summary>Viewport point (0..1 inside the view, bottom-left origin); z = distance along the camera's forward, negative behind.</summary>
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
-			Vector3 local = Quaternion.Inverse(Quaternion.Normalize(transform.rotation)) * (position - transform.position);
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
 			float vx, vy;
 			if (orthographic)
 			{
@@ -88,7 +88,7 @@ namespace UnityEngine
 		{
 			Vector3 v = ScreenToViewportPoint(position);
 			float nx = v.x * 2f - 1f, ny = v.y * 2f - 1f;
-			Quaternion rot = Quaternion.Normalize(transform.rotation);
+			Quaternion rot = transform.rotation;
 			if (orthographic)
 			{
 				Vector3 o = new Vector3(nx * orthographicSize * aspect, ny * orthographicSize, nearClipPlane);

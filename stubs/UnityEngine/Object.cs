@@ -9,7 +9,7 @@ namespace UnityEngine
         [NonSerialized] string m_Name = "";
         [NonSerialized] internal bool m_Destroyed;
         static int s_NextId;
-        [NonSerialized] readonly int m_Id = ++s_NextId;
+        [NonSerialized] int m_Id = ++s_NextId;
 
         public string name
         {
@@ -74,8 +74,7 @@ namespace UnityEngine
         internal Object ShallowCopy()
         {
             Object copy = (Object)MemberwiseClone();
-            typeof(Object).GetField("m_Id", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(copy, ++s_NextId);
+            copy.m_Id = ++s_NextId;
             return copy;
         }
     }

@@ -10,10 +10,9 @@ namespace UnityEngine
 		public bool isTrigger;
 
 		// Distance along the (normalized) ray to the first hit of the surface, from outside.
-		internal virtual bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		internal virtual bool IntersectRay(Ray ray, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			return false;
 		}
 
@@ -33,15 +32,14 @@ namespace UnityEngine
 		void Frame(out Vector3 worldCentre, out Quaternion rotation, out Vector3 half)
 		{
 			Vector3 s = transform.lossyScale;
-			rotation = Quaternion.Normalize(transform.rotation);
+			rotation = transform.rotation;
 			worldCentre = transform.position + rotation * Vector3.Scale(center, s);
 			half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) * 0.5f;
 		}
 
-		internal override bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		internal override bool IntersectRay(Ray ray, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Vector3 c, half;
 			Quaternion rot;
 			Frame(out c, out rot, out half);
@@ -51,8 +49,6 @@ namespace UnityEngine
 			if (Math.Abs(o.x) <= half.x && Math.Abs(o.y) <= half.y && Math.Abs(o.z) <= half.z)
 				return false; // rays starting inside a collider do not hit it
 			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
-			int axis = -1;
-			float sign = 0f;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(d[i]) < 1E-9f)
@@ -62,15 +58,12 @@ namespace UnityEngine
 				}
 				float t1 = (-half[i] - o[i]) / d[i], t2 = (half[i] - o[i]) / d[i];
 				float near = Math.Min(t1, t2), far = Math.Max(t1, t2);
-				if (near > tMin) { tMin = near; axis = i; sign = d[i] > 0f ? -1f : 1f; }
+				if (near > tMin) tMin = near;
 				if (far < tMax) tMax = far;
 				if (tMin > tMax) return false;
 			}
-			if (axis < 0 || tMin < 0f) return false;
-			Vector3 n = Vector3.zero;
-			n[axis] = sign;
+			if (tMin < 0f) return false;
 			distance = tMin;
-			normal = rot * n;
 			return true;
 		}
 
@@ -94,14 +87,13 @@ namespace UnityEngine
 		void Frame(out Vector3 worldCentre, out float worldRadius)
 		{
 			Vector3 s = transform.lossyScale;
-			worldCentre = transform.position + Quaternion.Normalize(transform.rotation) * Vector3.Scale(center, s);
+			worldCentre = transform.position + transform.rotation * Vector3.Scale(center, s);
 			worldRadius = Math.Abs(radius) * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
 		}
 
-		internal override bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		internal override bool IntersectRay(Ray ray, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Vector3 c;
 			float r;
 			Frame(out c, out r);
@@ -114,7 +106,6 @@ namespace UnityEngine
 			float t = -b - (float)Math.Sqrt(disc);
 			if (t < 0f) return false;
 			distance = t;
-			normal = (ray.GetPoint(t) - c).normalized;
 			return true;
 		}
 
@@ -127,28 +118,17 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>No simulation: velocity is plain data; forces are only added up in addedForce.</summary>
+	/// <summary>No simulation: velocity is plain data and forces move nothing.</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		/// <summary>Stand-in only: the sum of the forces given to AddForce/AddExplosionForce.</summary>
-		public Vector3 addedForce;
 
 		public void AddForce(Vector3 force)
 		{
-			addedForce += force;
 		}
 
-		/// <summary>Force from explosionPosition (lowered by upwardsModifier) towards the body, fading linearly to 0 at explosionRadius.</summary>
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
-			Vector3 pos = transform.position;
-			float dist = Vector3.Distance(pos, explosionPosition);
-			if (explosionRadius > 0f && dist > explosionRadius)
-				return;
-			float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
-			Vector3 dir = (pos - (explosionPosition - Vector3.up * upwardsModifier)).normalized;
-			addedForce += dir * (explosionForce * scale);
 		}
 	}
 
@@ -156,7 +136,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -183,8 +162,7 @@ namespace UnityEngine
 			foreach (Collider c in ActiveColliders())
 			{
 				float d;
-				Vector3 n;
-				if (c.IntersectRay(ray, out d, out n) && d <= best)
+				if (c.IntersectRay(ray, out d) && d <= best)
 				{
 					best = d;
 					found = true;
@@ -192,7 +170,6 @@ namespace UnityEngine
 					hitInfo.collider = c;
 					hitInfo.distance = d;
 					hitInfo.point = ray.GetPoint(d);
-					hitInfo.normal = n;
 				}
 			}
 			return found;
