@@ -111,6 +111,7 @@ public class UIShopWindow : MonoBehaviour
 
     public GameObject mNextSpriteObj;
     public GameObject mPreviewSpriteObj;
+    public WeaponUI mWeaponUI;
 
     /// <summary>
     /// Order matters here. The scene objects and UIShopData must be ready before InitShipList,
@@ -660,6 +661,10 @@ public class UIShopWindow : MonoBehaviour
         // battle and upgrade calls use m_shipidnow.
         DB_Plane ship = UIShopData.GetPlaneById(m_shipnamet);
         m_shipidnow = ship.PlaneId;
+        // The weapon picker equips the plane shown.
+        PlayerPrefs.SetInt("PlaneType", m_shipidnow);
+        mWeaponUI.mPlane = m_Dicship[m_shipidnow].transform;
+        mWeaponUI.mWeaponPos = mWeaponUI.mPlane.GetComponent<WeaponPos>();
         mPriceLabel.text = ship.Price.ToString();
         CheckBuy(ship);
         InitInfo(ship);

@@ -90,7 +90,7 @@ public class WeaponData
     public static void SaveCurrentPlaneBallisticWeapons(int _weaponId)
     {
         GetAllPlaneWeaponType();
-        // The current plane comes from "PlaneType" (default 1), the same key WeaponUI writes.
+        // The current plane comes from "PlaneType" (default 1), the plane the shop's hangar shows.
         int id = PlayerPrefs.GetInt("PlaneType", 1);
         PlayerPrefs.SetInt("Plane_" + id + "_BallisticId", _weaponId);
         mAllPlaneWeapons[id][1] = _weaponId;

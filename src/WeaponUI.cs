@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Weapon picker for the current plane. It saves choices under the global keys "mBallisticId",
-/// "mLaserId" and "mMissileId", not the per-plane keys of WeaponData.
+/// Weapon picker for the plane the hangar shows (mPlane, PlayerPrefs "PlaneType"): a pick is saved
+/// for that plane through WeaponData, whose per-plane keys the battle reads.
 /// </summary>
 public class WeaponUI : MonoBehaviour {
 
@@ -18,16 +18,10 @@ public class WeaponUI : MonoBehaviour {
     public UIGrid mGrid;
 
     private int id;
-    private int mBallisticId;
-    private int mLaserId;
-    private int mMissileId;
 
     void Start()
     {
         id = PlayerPrefs.GetInt("PlaneType",1);
-        mBallisticId = PlayerPrefs.GetInt("mBallisticId",0);
-        mLaserId = PlayerPrefs.GetInt("mLaserId",0);
-        mMissileId = PlayerPrefs.GetInt("mMissileId",0);
             
 
         mPlaneType = GoodsData.GetPlaneTypeByID(id);
@@ -69,32 +63,21 @@ public class WeaponUI : MonoBehaviour {
 
         mWeaponPos.ChangeType(t);
         
-        // A Type outside 1 to 3 still changes the mounts but records no id before saving.
+        // A Type outside 1 to 3 still changes the mounts but saves nothing; the other slots keep
+        // their weapons.
         switch (t.Type)
         {
                 case 1:
-                mBallisticId = t.Id;
+                WeaponData.SaveCurrentPlaneBallisticWeapons(t.Id);
                 break;
             case 2:
-                mLaserId = t.Id;
+                WeaponData.SaveCurrentPlaneLaserWeapons(t.Id);
                 break;
                 case 3:
-                mMissileId = t.Id;
+                WeaponData.SaveCurrentPlaneMissileWeapons(t.Id);
                 break;
         }
-        
-        SavePlayerData();
 
-    }
-
-    void SavePlayerData(){
-    
-        // Writes back the plane id read in Start, unchanged.
-        PlayerPrefs.SetInt("PlaneType",id);
-        PlayerPrefs.SetInt("mBallisticId",mBallisticId);
-        PlayerPrefs.SetInt("mLaserId",mLaserId);
-        PlayerPrefs.SetInt("mMissileId",mMissileId);
-    
     }
 
 }

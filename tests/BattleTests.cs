@@ -202,26 +202,34 @@ public class BattleTests
     }
 
     [Fact]
-    public void WeaponChoiceIsSavedAndReadBack()
+    public void WeaponsPickedInTheHangarArmEachBattlePlane()
     {
-        StartBattle();
-        Transform model = GameObject.Find("MoveParent/WW2/Swallow").transform;
-        WeaponUI picker = new GameObject("WeaponUI").AddComponent<WeaponUI>();
-        picker.mPlane = model;
-        Engine.Run(0.02f);
-        picker.ChangeWeapons(new GameObject("w4"));
-        picker.ChangeWeapons(new GameObject("w2"));
-        Assert.Equal(4, model.GetComponent<WeaponPos>().mBallisticType.Id);
-        Assert.Equal(2, model.GetComponent<WeaponPos>().mLaserType.Id);
-        Assert.Equal(2, PlayerPrefs.GetInt("mLaserId"));
-        // Plane 1's stock weapons, then its own choice, kept across a restart.
-        Assert.Null(WeaponData.GetWeaponTypeLaserByPlaneId(1));
-        WeaponData.SavePlaneWeapons(1, 4, 2, 5);
-        TestHost.Restart("Classic");
-        Engine.Run(0.02f);
-        WeaponPos pos = GameObject.Find("MoveParent/WW2/Swallow").GetComponent<WeaponPos>();
-        Assert.Equal(new[] { 4, 2, 5 }, new[] { pos.mBallisticType.Id, pos.mLaserType.Id, pos.mMissileType.Id });
+        // On a new profile: a gun for Swallow, then Falcon shown and a missile for it.
+        TestHost.Start("Sence_Menu");
+        Engine.Run(2f);
+        const string Shop = UI + "UIShopWindow(Clone)", Picker = Shop + "/Buttom/Weapon";
+        TestHost.Click(UI + "UIMenuWindow(Clone)", "OpenShop");
+        Engine.Run(0.6f);
+        Assert.Equal("Heavy Cannon", TestHost.Text(Picker + "/Grid/w4/Label"));
+        TestHost.Click(Picker, "ChangeWeapons", Picker + "/Grid/w4");
+        TestHost.Click(Shop, "Next");
+        Engine.Run(1.5f);
+        Assert.Equal("Falcon", TestHost.Text(Shop + "/Top/Name"));
+        TestHost.Click(Picker, "ChangeWeapons", Picker + "/Grid/w5");
         Assert.Empty(Engine.Exceptions);
+        // Started again, each chosen in the menu and flown: its pick, its other slots' stock weapons.
+        foreach (var (key, plane, ids) in new[] { ("F1", "Swallow", new[] { 4, 0, 3 }), ("F2", "Falcon", new[] { 1, 2, 5 }) })
+        {
+            TestHost.Restart("Sence_Menu");
+            Engine.Run(0.1f);
+            Assert.Null(Host.Click("key " + key));
+            Engine.Run(0.1f);
+            TestHost.Restart("Classic");
+            Engine.Run(0.02f);
+            WeaponPos pos = GameObject.Find("MoveParent/WW2/" + plane).GetComponent<WeaponPos>();
+            Assert.Equal(ids, new[] { pos.mBallisticType.Id, pos.mLaserType == null ? 0 : pos.mLaserType.Id, pos.mMissileType.Id });
+            Assert.Empty(Engine.Exceptions);
+        }
     }
 
     [Fact]
