@@ -39,6 +39,9 @@ public static class Host
             arg = GameObject.Find(argPath);
             if (arg == null) return "No active object " + argPath;
         }
+        // NGUI sends no click to a button (the argument, else the target) whose collider is off.
+        Collider box = (arg ?? target).GetComponent<Collider>();
+        if (box != null && !box.enabled) return "Refused: the collider of " + (argPath ?? path) + " is off";
         target.SendMessage(method, arg);
         return null;
     }
@@ -48,6 +51,9 @@ public static class Host
     {
         StringBuilder sb = new StringBuilder();
         sb.AppendLine("== " + Application.loadedLevelName + " at " + Time.time.ToString("0.0") + " s ==");
+        // The calls to the Android device since the last screen.
+        foreach (string call in AndroidJavaObject.Calls) sb.AppendLine("Android: " + call);
+        AndroidJavaObject.Calls.Clear();
         GameObject root = GameObject.Find("UI Root");
         if (root != null) Write(root.transform, "", sb);
         return sb.ToString();
@@ -55,7 +61,9 @@ public static class Host
 
     static void Write(Transform t, string indent, StringBuilder sb)
     {
-        if (!t.gameObject.activeSelf) return;
+        // A widget at alpha 0 is not seen, nor what is under it.
+        UIWidget widget = t.GetComponent<UIWidget>();
+        if (!t.gameObject.activeSelf || (widget != null && widget.alpha == 0f)) return;
         UILabel label = t.GetComponent<UILabel>();
         sb.Append(indent).Append(t.name);
         if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) sb.Append(": \"").Append(label.text).Append('"');

@@ -33,7 +33,7 @@ public class FlightOnHit : MonoBehaviour
  
         var _plane = UIShopData.GetPlaneById(_wingmanId);
  
-        m_Health = _plane.Armor;
+        m_Health = _plane.Armor * UIShopData.GetPlaneItemValueF(1);
         mTotalHealth = m_Health;
         bInvincible = false;
     }

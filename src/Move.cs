@@ -44,7 +44,7 @@ public class Move : MonoBehaviour
 
         int id = PlayerPrefs.GetInt("BattleShip", 1);
         DB_Plane plane = UIShopData.GetPlaneById(id);
-        m_speed = plane.Speed;
+        m_speed = plane.Speed * UIShopData.GetPlaneItemValueF(2);
         InitPlane(plane);
     }
 

@@ -19,12 +19,14 @@ public class UIShop {
 		}
 	}
 	/// <summary>
-	/// A window left by ShowMyShip is reused; StopHide keeps it from destroying itself.
+	/// A window left by ShowMyShip is reused; StopHide keeps it from destroying itself and PtGo
+	/// shows the panels it hid.
 	/// </summary>
 	public void Show()
 	{
 		CreateWindow();
 		ui.StopHide();
+		ui.PtGo();
 		ui.Init();
 	}
 	/// <summary>

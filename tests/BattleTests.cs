@@ -148,6 +148,9 @@ public class BattleTests
     public void CoinsByFirstClearFractionsAndReplayMoney()
     {
         Assert.Equal(88, Reward(1, 0.5f, 0));      // 2 stars at once: 0.8 of 110
+        string screen = Host.Screen();
+        Assert.Contains("Star2", screen);
+        Assert.DoesNotContain("Star3", screen);
         Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
         Assert.Equal(22, Reward(1, 0.9f, 2));      // 2 -> 3 stars: 0.2 of 110
         Assert.Equal(21, Reward(1, 0.2f, 3));      // no better: ReplayMoney 20 + 1

@@ -62,13 +62,16 @@ public class MenuTests
     [Fact]
     public void MenuButtonsOpenTheirScreens()
     {
-        StartMenu();
+        // Hangar within 1.5 s of the menu showing reuses the window of the planes behind the menu.
+        TestHost.Start("Sence_Menu");
+        Engine.Run(0.5f);
         TestHost.Click(Menu, "OpenHelpWindow");
         Assert.NotNull(GameObject.Find(Help));
         TestHost.Click(Menu, "OpenShop");
         Engine.Run(0.6f);
         Assert.Null(GameObject.Find(Menu));
         Assert.Equal("Swallow", TestHost.Text(Shop + "/Top/Name"));
+        Assert.Equal("1000", TestHost.Text(Shop + "/Buttom/Left/Armor/Value"));
         TestHost.Click(Shop, "Closed");
         Engine.Run(1.3f);
         TestHost.Click(Menu, "OpenOption");
@@ -113,7 +116,7 @@ public class MenuTests
         StartMenu();
         for (int i = 1; i <= 5; i++) PlayerPrefs.SetInt("Level" + i, 1);
         PlayerPrefs.SetInt("Level6", 0);
-        UIShopData.Money = 3500;
+        UIShopData.Money = 3700;
         TestHost.Click(Menu, "OpenShop");
         Engine.Run(1f);
         TestHost.Click(Shop, "Next");
@@ -122,30 +125,34 @@ public class MenuTests
         Assert.Equal("2000", TestHost.Text(Shop + "/Buttom/Left/Armor/Value"));
         TestHost.Click(Shop, "BuyShip");
         Assert.Equal(1, PlayerPrefs.GetInt("2"));
-        Assert.Equal("500", TestHost.Text(Shop + "/Top/Money/Label"));
+        Assert.Equal("700", TestHost.Text(Shop + "/Top/Money/Label"));
         Assert.NotNull(GameObject.Find(Shop + "/Buttom/Center/Battle"));
         TestHost.Click(Shop, "Next");
         Assert.Equal("Eagle", TestHost.Text(Shop + "/Top/Name"));
         Assert.NotNull(GameObject.Find(Shop + "/Buttom/Center/Unlock"));
         TestHost.Click(Shop, "BuyShip");
         Assert.NotNull(GameObject.Find(Shop + "/NotMoney"));
-        Assert.Equal(500, UIShopData.Money);
-
-        TestHost.Click(Shop, "ChangeItem", "PlaneList/1");
-        TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Armor/1");
-        Assert.Equal(300, UIShopData.Money);
-        Assert.Equal("LV1", TestHost.Text(Shop + "/Buttom/Left/Armor/Level"));
-        Assert.Equal("1000 + 100", TestHost.Text(Shop + "/Buttom/Left/Armor/Value"));
-        Assert.Equal("400", TestHost.Text(Shop + "/Buttom/Left/Armor/Price"));
-        TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Armor/1");
-        Assert.Equal(300, UIShopData.Money);
+        Assert.Equal(700, UIShopData.Money);
 
         TestHost.Click(Shop, "ChangeItem", "PlaneList/2");
+        TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Armor/1");
+        TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Speed/2");
+        Assert.Equal(0, UIShopData.Money);
+        Assert.Equal("LV1", TestHost.Text(Shop + "/Buttom/Left/Armor/Level"));
+        Assert.Equal("2000 + 200", TestHost.Text(Shop + "/Buttom/Left/Armor/Value"));
+        Assert.Equal("400 + 40", TestHost.Text(Shop + "/Buttom/Left/Speed/Value"));
+        Assert.Equal("800", TestHost.Text(Shop + "/Buttom/Left/Armor/Price"));
+        TestHost.Click(Shop, "ShipItemLevelUp", Shop + "/Buttom/Left/Armor/1");
+        Assert.Equal(0, UIShopData.Money);
+
         TestHost.Click(Shop, "ChangeBattleShip");
         Assert.Equal(2, PlayerPrefs.GetInt("BattleShip"));
         Engine.Run(1.3f);
         Assert.Null(GameObject.Find(Shop));
-        Assert.NotNull(GameObject.Find(Level));
+        TestHost.Click(Level, "StartGame", Level + "/Panel/Grid/001/Button");
+        Engine.Run(2.1f);
+        Assert.Equal(2200f, GameObject.Find("MoveParent/WW2").GetComponent<FlightOnHit>().mTotalHealth, 1);
+        Assert.Equal(440f, GameObject.Find("MoveParent").GetComponent<Move>().m_speed, 1);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -163,6 +170,7 @@ public class MenuTests
         Assert.Equal(0f, Alpha(grid + "002/Button/1"));
         Assert.Equal(1f, Alpha(grid + "003/Button/lock"));
         Assert.False(GameObject.Find(grid + "003/Button").GetComponent<BoxCollider>().enabled);
+        Assert.Equal("Refused: the collider of " + grid + "003/Button is off", Host.Send(Level, "StartGame", grid + "003/Button"));
         Assert.Equal(1f, Alpha(grid + "007/Button/boss1"));
         Assert.Equal(1f, Alpha(grid + "021/Button/boss2"));
         Assert.Null(GameObject.Find(grid + "022"));
@@ -229,6 +237,19 @@ public class MenuTests
         Assert.Contains("currentActivity.runOnUiThread", AndroidJavaObject.Calls);
         Assert.Contains("com.veldalio.crosspromotion.BriroTix.onBackPressed", AndroidJavaObject.Calls);
         Assert.Contains("com.veldalio.crosspromotion.BriroTix.showExitCP", AndroidJavaObject.Calls);
+        Assert.Contains("Android: com.veldalio.crosspromotion.BriroTix.showExitCP", Host.Screen());
+
+        Input.PressKey(KeyCode.F10);
+        Engine.Frame();
+        TestHost.Click(Menu, "OpenShop");
+        Engine.Run(0.6f);
+        Assert.Equal("Phoenix", TestHost.Text(Shop + "/Top/Name"));
+        Assert.False(GameObject.Find(Shop + "/Buttom/Next").GetComponent<BoxCollider>().enabled);
+        EnemyData.Level = 1;
+        Application.LoadLevel("Classic");
+        Engine.Run(0.1f);
+        Assert.NotNull(GameObject.Find("MoveParent/WW2/Phoenix"));
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -253,7 +274,7 @@ public class MenuTests
         Assert.False(UIShopData.BuyShip(2));
         Assert.Equal(150, UIShopData.Money);
         Assert.Equal(0, PlayerPrefs.GetInt("2"));
-        Assert.Equal(new[] { 5, 10 }, UIShopData.GetLevelUnLockPlane());
+        Assert.Equal(new[] { 5, 10, 15, 20, 25, 30, 35, 40, 45 }, UIShopData.GetLevelUnLockPlane());
         Assert.Equal(new[] { 3, 6, 9 }, UIShopData.GetLevelUpLevel());
     }
 }
