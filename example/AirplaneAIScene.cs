@@ -8,7 +8,6 @@ public static partial class Scenes
     {
         DbManager();
         UiRoot();
-        Prefab("Prefab/UI/UIPlayWindow", "UIPlayWindow", GameObject.Find("UI Root/Camera/UI"));
 
         // Wander waypoints: every direct child of SkyTarget.
         GameObject sky = Obj("SkyTarget");
@@ -28,8 +27,8 @@ public static partial class Scenes
         camera.AddComponent<Camera>();
         moveParent.AddComponent<Move>();
 
-        // The spawner, with the two spawn points; each is a trigger that turns a plane of its side
-        // from flying forward to wandering.
+        // The spawner, with the two spawn points; each is a trigger, round the line of its side's
+        // planes, that turns them from flying forward to wandering.
         GameObject birth = Obj("GoodsBirth");
         GameObject friendPos = Obj("FriendPos", birth, new Vector3(-2000, 300, 0));
         friendPos.transform.rotation = Quaternion.LookRotation(Vector3.right);
@@ -39,7 +38,7 @@ public static partial class Scenes
         {
             SphereCollider trigger = pos.AddComponent<SphereCollider>();
             trigger.isTrigger = true;
-            trigger.radius = 200;
+            trigger.radius = 500;
         }
         GoodsBirth goods = birth.AddComponent<GoodsBirth>();
         goods.mPlane = Resources.Load("Prefab/Player/AirplaneAI") as GameObject;
@@ -47,5 +46,8 @@ public static partial class Scenes
         goods.mEnemyPos = enemyPos.transform;
         goods.mFriendNum = 3;
         goods.mEnemyNum = 5;
+        Obj("FPS").AddComponent<ShowFPS>();
+        // After the spawner, so its Start has counted the enemies when the HUD's Start shows them.
+        Prefab("Prefab/UI/UIPlayWindow", "UIPlayWindow", GameObject.Find("UI Root/Camera/UI"));
     }
 }

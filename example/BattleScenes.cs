@@ -22,7 +22,9 @@ public static partial class Scenes
         GameObject moveParent = Obj("MoveParent", null, new Vector3(0, 300, 0));
         GameObject ww2 = Obj("WW2", moveParent);
         ww2.tag = "Player";
-        ww2.AddComponent<BoxCollider>().size = new Vector3(12, 4, 10);
+        BoxCollider body = ww2.AddComponent<BoxCollider>();
+        body.isTrigger = true;
+        body.size = new Vector3(12, 4, 10);
         GameObject smoke1 = Obj("Smoke1", ww2, new Vector3(0, 0, -4));
         GameObject smoke2 = Obj("Smoke2", ww2, new Vector3(0, 0, -4));
         smoke1.SetActive(false);
@@ -73,10 +75,13 @@ public static partial class Scenes
         bob.m_ChangeRX = 0.3f;
         bob.m_ChangeRZ = 0.5f;
         Obj("radar", carrier, new Vector3(0, 25, 0)).AddComponent<Rotate>();
-        GameObject edge = Obj("bianyuan", scene, new Vector3(0, 300, 6000));
-        BoxCollider edgeCollider = edge.AddComponent<BoxCollider>();
-        edgeCollider.isTrigger = true;
-        edgeCollider.size = new Vector3(12000, 3000, 10);
+        // The edge: six walls round the battle area, 12000 across and 3000 high.
+        foreach (Vector3 face in new Vector3[] { Vector3.right, Vector3.left, Vector3.up, Vector3.down, Vector3.forward, Vector3.back })
+        {
+            BoxCollider edge = Obj("bianyuan", scene, new Vector3(0, 1500, 0) + Vector3.Scale(face, new Vector3(6000, 1500, 6000))).AddComponent<BoxCollider>();
+            edge.isTrigger = true;
+            edge.size = new Vector3(face.x != 0 ? 10 : 12000, face.y != 0 ? 10 : 3000, face.z != 0 ? 10 : 12000);
+        }
         GameObject balloon = Obj("balloon", scene, new Vector3(200, 280, 600));
         balloon.AddComponent<SphereCollider>().radius = 10;
         DamageManager balloonDamage = balloon.AddComponent<DamageManager>();
@@ -109,5 +114,6 @@ public static partial class Scenes
         ShowDirectionArrow arrow = Obj("DirectionArrow").AddComponent<ShowDirectionArrow>();
         arrow.ArrowParent = hud.transform.FindChild("ArrowParent").gameObject;
         arrow.MyUICamera = ui.transform.parent.GetComponent<Camera>();
+        Obj("FPS").AddComponent<ShowFPS>();
     }
 }

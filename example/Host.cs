@@ -4,6 +4,15 @@ using UnityEngine;
 /// <summary>Stands in for the touch screen: clicks sent as NGUI sends them, and the screen as text.</summary>
 public static class Host
 {
+    /// <summary>One line of input: the click or key, then 3 s of game time, then the screen.</summary>
+    public static string Line(string line)
+    {
+        string error = Click(line);
+        Engine.Run(3f);
+        Input.ReleaseKeys();
+        return (error != null ? error + "\n" : "") + Screen();
+    }
+
     /// <summary>
     /// Parses "object path" "Method" ["argument object path"]; paths may hold spaces, so the method is
     /// the word after the longest prefix that names an active object.
@@ -11,11 +20,13 @@ public static class Host
     public static string Click(string line)
     {
         string[] words = line.Trim().Split(' ');
-        // "key F2" presses a key of the device's keyboard for one frame.
+        // "key F2" presses a key of the device's keyboard for one frame; "key LeftArrow" holds it
+        // until the line's time has passed (Program releases it).
         KeyCode key;
         if (words.Length == 2 && words[0] == "key" && System.Enum.TryParse(words[1], out key))
         {
-            Input.PressKey(key);
+            if (key == KeyCode.Escape || key >= KeyCode.F1 && key <= KeyCode.F11) Input.PressKey(key);
+            else Input.HoldKey(key);
             return null;
         }
         for (int i = words.Length - 1; i >= 1; i--)
@@ -46,7 +57,7 @@ public static class Host
         return null;
     }
 
-    /// <summary>The active objects under "UI Root" with their label texts.</summary>
+    /// <summary>The active objects under "UI Root" with their label texts, and what OnGUI drew.</summary>
     public static string Screen()
     {
         StringBuilder sb = new StringBuilder();
@@ -56,6 +67,7 @@ public static class Host
         AndroidJavaObject.Calls.Clear();
         GameObject root = GameObject.Find("UI Root");
         if (root != null) Write(root.transform, "", sb);
+        foreach (string text in GUI.Drawn) sb.AppendLine("GUI: \"" + text + "\"");
         return sb.ToString();
     }
 

@@ -25,10 +25,7 @@ public static class Program
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {
             if (line.Trim().Length == 0) continue;
-            string error = Host.Click(line);
-            if (error != null) Console.WriteLine(error);
-            Engine.Run(3f);
-            Console.WriteLine(Host.Screen());
+            Console.WriteLine(Host.Line(line));
         }
         server.Stop();
         return 0;

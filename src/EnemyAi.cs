@@ -196,8 +196,8 @@ public class EnemyAi : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the player's shots count. At 0 health the plane blows up, hides and is counted by
-    /// NewEnemy.DestroyEnemy.
+    /// Only the player's shots count. At 0 health the plane blows up, is gone at the end of the
+    /// frame and is counted by NewEnemy.DestroyEnemy.
     /// </summary>
     public void BeAttack(float _damage, BulletBelong _bullet_belong)
     {
@@ -225,6 +225,7 @@ public class EnemyAi : MonoBehaviour
         GameObject effect = AssetManager.Instantiate("Prefab/Player/Explosion_08", transform.position);
         AudioManager.Instance.PlayEffects(effect, "boom", 0.6f);
         gameObject.SetActive(false);
+        Destroy(gameObject);
         NewEnemy.DestroyEnemy(gameObject);
     }
 }

@@ -86,6 +86,17 @@ public class FlightOnHit : MonoBehaviour
     /// </summary>
     void CheckHeath()
     {
+        CheckSmoke();
+        m_Health -= 2;
+ 
+        if (m_Health <= 0)
+        {
+            Dead();
+        }
+    }
+
+    void CheckSmoke()
+    {
         var _percent = m_Health / mTotalHealth;
  
         if (_percent <= 0.3f)
@@ -95,12 +106,6 @@ public class FlightOnHit : MonoBehaviour
         else if (_percent <= 0.6f)
         {
             mSmoke1.SetActive(true);
-        }
-        m_Health -= 2;
- 
-        if (m_Health <= 0)
-        {
-            Dead();
         }
     }
     //----------------------------
@@ -132,7 +137,9 @@ public class FlightOnHit : MonoBehaviour
         {
             return;
         }
+        m_playwindow.ShowHit();
         m_Health -= _damage;
+        CheckSmoke();
         if (m_Health <= 0)
         {
             m_Health = 0;

@@ -106,6 +106,7 @@ public class GoodsBirth : MonoBehaviour
     /// </summary>
     public static void CheckWin()
     {
+        NewEnemy.ShowLabel();
         if (mTargetCurrentNum >= mTargetNum)
         {
             UIWin.Instance.Show();

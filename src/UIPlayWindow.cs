@@ -8,6 +8,7 @@ public class UIPlayWindow : MonoBehaviour
 {
     public UILabel m_enemylabel;
     public GameObject m_controls;
+    public RedBloodEffect m_redblood;
     public bool bWudi;
     /// <summary>
     /// Seconds one press of the fire button keeps the weapons firing.
@@ -23,11 +24,28 @@ public class UIPlayWindow : MonoBehaviour
     }
 
     /// <summary>
-    /// Enemies of all waves not shot down yet.
+    /// Enemies not shot down yet: of all NewEnemy's waves, or of GoodsBirth's in the AirplaneAI battle.
     /// </summary>
     public void ShowEnemyLabel()
     {
+        if (GameObject.Find("GoodsBirth"))
+        {
+            m_enemylabel.text = (GoodsBirth.mTargetNum - GoodsBirth.mTargetCurrentNum).ToString();
+            return;
+        }
         m_enemylabel.text = (NewEnemy.m_daycount - NewEnemy.m_Count).ToString();
+    }
+
+    /// <summary>
+    /// The player's plane is hit: the red flash starts, or goes on a second longer when it shows.
+    /// </summary>
+    public void ShowHit()
+    {
+        if (m_redblood.gameObject.activeSelf)
+        {
+            m_redblood.ReSetTime();
+        }
+        m_redblood.gameObject.SetActive(true);
     }
 
     public void PlayerDeath()

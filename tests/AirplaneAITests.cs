@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -12,8 +13,6 @@ public class AirplaneAITests
         return (T)typeof(AirplaneAI).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ai);
     }
     static AirplaneState State(AirplaneAI ai) { return Get<AirplaneState>(ai, "mCurrentPlaneState"); }
-    // A trigger the plane flies into, as the physics engine reports it.
-    static void Enter(AirplaneAI ai, GameObject other) { ai.SendMessage("OnTriggerEnter", other.GetComponent<Collider>()); }
     static float AngleTo(AirplaneAI ai, Vector3 point) { return Vector3.Angle(ai.transform.forward, point - ai.transform.position); }
     static Vector3 Player() { return GameObject.Find("WW2").transform.position; }
 
@@ -39,10 +38,10 @@ public class AirplaneAITests
         Assert.Same(goods, enemy.mGoodBirth);
         Assert.Equal(BulletBelong.Enemy, enemy.mWeaponsManager.mBulletBelong);
         Assert.Equal(BulletBelong.Player, Plane("Friend0").mWeaponsManager.mBulletBelong);
-        // CHECKPOINT 3: Speed 5000 is 50 units a physics step, Health 130.
+        // CHECKPOINT 3: Speed 1000 is 10 units a physics step, Health 130.
         Vector3 from = enemy.transform.position;
         Engine.Run(0.02f);
-        Assert.Equal(50f, Vector3.Distance(from, enemy.transform.position), 1);
+        Assert.Equal(10f, Vector3.Distance(from, enemy.transform.position), 1);
         enemy.BeAttack(129, BulletBelong.Enemy);
         Assert.True(enemy.gameObject.activeSelf);
         enemy.BeAttack(1, BulletBelong.Enemy);
@@ -54,21 +53,20 @@ public class AirplaneAITests
     public void WandersBetweenSkyTargetPoints()
     {
         StartBattle();
+        // Born inside their side's spawn point, every plane wanders at once.
+        Assert.All(AirplaneAI.mFriends.Concat(AirplaneAI.mEnemys), p => Assert.Equal(AirplaneState.IdleFly, State(p.GetComponent<AirplaneAI>())));
         AirplaneAI friend = Plane("Friend0");
-        // Only its own side's spawn point sets a plane wandering.
-        Enter(friend, GameObject.Find("GoodsBirth/EnemyPos"));
-        Assert.Equal(AirplaneState.Forward, State(friend));
-        Enter(friend, GameObject.Find("GoodsBirth/FriendPos"));
-        Assert.Equal(AirplaneState.IdleFly, State(friend));
         Transform target = friend.mSpaceTarget;
         Assert.Same(GameObject.Find("SkyTarget").transform, target.parent);
         friend.transform.position = target.position + new Vector3(0, 0, -30000);
         friend.transform.rotation = Quaternion.LookRotation(Vector3.right);
         Engine.Run(5f);
         Assert.True(AngleTo(friend, target.position) < 5f);
+        // Flying into a "Cube" picks another point.
         GameObject cube = new GameObject("Cube");
         cube.AddComponent<BoxCollider>();
-        Enter(friend, cube);
+        cube.transform.position = friend.transform.position + friend.transform.forward * 10;
+        Engine.Run(0.02f);
         Assert.NotSame(target, friend.mSpaceTarget);
         Assert.Same(target.parent, friend.mSpaceTarget.parent);
         Assert.Empty(Engine.Exceptions);
@@ -79,14 +77,13 @@ public class AirplaneAITests
     {
         StartBattle();
         AirplaneAI friend = Plane("Friend0");
-        Enter(friend, GameObject.Find("GoodsBirth/FriendPos"));
         // The first attack waits for the 30 s attack interval.
         Engine.Run(29.8f);
         Assert.Equal(AirplaneState.IdleFly, State(friend));
         Engine.Run(0.2f);
         GameObject target = Get<GameObject>(friend, "mAttackTarget");
         Assert.Contains(target, AirplaneAI.mEnemys);
-        for (int i = 0; i < 500 && State(friend) != AirplaneState.Attacking; i++) Engine.Run(0.02f);
+        for (int i = 0; i < 3000 && State(friend) != AirplaneState.Attacking; i++) Engine.Run(0.02f);
         Assert.Equal(AirplaneState.Attacking, State(friend));
         Assert.True(AngleTo(friend, target.transform.position) < 5f);
         Engine.Run(0.1f);
@@ -119,19 +116,20 @@ public class AirplaneAITests
     {
         StartBattle();
         AirplaneAI[] enemies = Enumerable.Range(0, 4).Select(i => Plane("Enemy" + i)).ToArray();
-        foreach (AirplaneAI e in enemies) e.SendMessage("OnBecameVisible");
-        // Held in front of the player for the second the lock takes.
+        // Held in view in front of the player for the second the lock takes.
         for (int step = 0; step < 55; step++)
         {
-            for (int i = 0; i < 4; i++) enemies[i].transform.position = Player() + new Vector3(i * 100 - 150, 0, 500);
+            for (int i = 0; i < 4; i++) enemies[i].transform.position = Player() + new Vector3(i * 50 - 75, 0, 500);
             Engine.Run(0.02f);
         }
         Assert.Equal(3, AirplaneAI.mCurrentLockNum);
         Assert.Equal(3, enemies.Count(e => Get<bool>(e, "bLock")));
         Transform canvas = GameObject.Find("Canvas").transform;
         Assert.Equal(4, Enumerable.Range(0, canvas.childCount).Count(i => canvas.GetChild(i).gameObject.activeSelf));
+        // One out of view (behind the camera) frees its lock.
         AirplaneAI locked = enemies.First(e => Get<bool>(e, "bLock"));
-        locked.SendMessage("OnBecameInvisible");
+        locked.transform.position = Player() - new Vector3(0, 0, 500);
+        Engine.Run(0.02f);
         Assert.Equal(2, AirplaneAI.mCurrentLockNum);
         Assert.False(Get<bool>(locked, "bLock"));
         Assert.Empty(Engine.Exceptions);
@@ -174,19 +172,40 @@ public class AirplaneAITests
     }
 
     [Fact]
-    public void EachPlayerRocketHitsAnEnemyOnce()
+    public void APlayerRocketHitsAnEnemyOnceAndIsGone()
     {
         StartBattle();
         AirplaneAI enemy = Plane("Enemy0");
         GameObject rocket = new GameObject("PlayerRocket");
         rocket.AddComponent<SphereCollider>();
-        Enter(enemy, rocket);
-        Enter(enemy, rocket);
+        rocket.transform.position = enemy.transform.position + enemy.transform.forward * 10;
+        Engine.Run(0.1f);
+        Assert.True(rocket == null);
         // Health 110 at level 1, less one rocket's 10.
         enemy.BeAttack(99, BulletBelong.Player);
         Assert.True(enemy.gameObject.activeSelf);
         enemy.BeAttack(1, BulletBelong.Player);
         Assert.False(enemy.gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WonBySteeringAndFiringTheHudCountingDown()
+    {
+        StartBattle();
+        const string UI = "UI Root/Camera/UI/";
+        List<string> counts = new List<string> { TestHost.Text(UI + "UIPlayWindow/Enemy/Count") };
+        for (int i = 0; i < 200 && GameObject.Find(UI + "UIWinWindow(Clone)") == null; i++)
+        {
+            Host.Line(UI + "UIPlayWindow Fire");
+            GameObject near = AirplaneAI.mEnemys.OrderBy(e => Vector3.Distance(e.transform.position, Player())).FirstOrDefault();
+            if (near) Host.Line(TestHost.KeyToward(near.transform.position));
+            string count = TestHost.Text(UI + "UIPlayWindow/Enemy/Count");
+            if (count != counts.Last()) counts.Add(count);
+        }
+        Assert.Equal(new[] { "5", "4", "3", "2", "1", "0" }, counts);
+        Assert.Equal("5", TestHost.Text(UI + "UIWinWindow(Clone)/Kill/Value"));
+        Assert.Equal(TestHost.Text(UI + "UIWinWindow(Clone)/Money/Value"), UIShopData.Money.ToString());
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -75,6 +75,7 @@ public class BattleTests
         Engine.Run(1.1f);
         GameObject raider = Enemies().First(e => e.name == "11");
         EnemyAi ai = raider.GetComponent<EnemyAi>();
+        foreach (GameObject other in Enemies().Where(e => e != raider)) other.transform.position += Vector3.down * 20000;
         // Raider: Armor 100 × level 1's HealthAddition 1.05.
         Assert.Equal(105f, ai.mTotalHealth, 3);
         Assert.True(ai.bEnbleBallistics && !ai.bEnbleLaser && !ai.bEnbleMissile);
@@ -86,15 +87,15 @@ public class BattleTests
         Assert.InRange(before - AngleToPlayer(raider), 25, 45);
         Engine.Run(2f);
         Assert.InRange(AngleToPlayer(raider), 0, 5);
-        // The player ahead (CheckForwardAttack) makes it fire; its gun hits the player.
+        // The player ahead (in its CheckForwardAttack volume) makes it fire; its gun hits the player.
         Place(raider, 300, -Player().transform.forward);
-        raider.transform.FindChild("CheckForwardAttack").SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
         Engine.Run(0.1f);
         Assert.Contains(Engine.Roots, g => g.name == "Bullet(Clone)");
         Engine.Run(0.2f);
         // Damage 5 × AttackAddition 1.05 × the level's 1, truncated.
         Assert.Equal(995f, Hit().m_Health);
-        ai.NeedAvoid();
+        // The player right ahead (in its CheckForward volume): it breaks off.
+        Place(raider, 60, -Player().transform.forward);
         Engine.Run(0.5f);
         Assert.True(AngleToPlayer(raider) > 30);
         // Dies at 0 health; enemy shots do not hurt it.
@@ -108,26 +109,32 @@ public class BattleTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    static UIPlayWindow PlayWindow() { return GameObject.Find(Hud).GetComponent<UIPlayWindow>(); }
+    static bool Shown(string window) { return GameObject.Find(UI + window + "(Clone)") != null; }
+
     [Fact]
-    public void PlayersGunsShootDownAnEnemyAndTheLastKillWins()
+    public void LevelOneIsWonBySteeringAndFiring()
     {
-        StartBattle();
-        Engine.Run(16.2f);
-        GameObject first = Active()[0];
-        Place(first, 150, Player().transform.forward);
-        TestHost.Click(Hud, "Fire");
-        RunUntil(() => !first.activeSelf, 1f);
-        Assert.False(first.activeSelf);
-        while (Active().Count > 0) Kill(Active()[0]);
-        Engine.Run(0.1f);
-        // Full armor: 3 stars, the whole reward 100 + 10 × 1 on a first clear.
-        Assert.Equal("110", TestHost.Text(Win + "/Money/Value"));
-        Assert.Equal("8", TestHost.Text(Win + "/Kill/Value"));
-        Assert.Equal(110, UIShopData.Money);
-        Assert.Equal(3, PlayerPrefs.GetInt("Level1"));
+        StartBattle(1, 2);
+        // A player fires and turns toward the nearest enemy, a line at a time, as at the start.
+        for (int i = 0; i < 100 && !Shown("UIWinWindow") && !Shown("UIFailWindow"); i++)
+        {
+            Host.Line(Hud + " Fire");
+            GameObject near = Active().OrderBy(e => Vector3.Distance(e.transform.position, Player().transform.position)).FirstOrDefault();
+            if (near) Host.Line(TestHost.KeyToward(near.transform.position));
+        }
+        string screen = Host.Screen();
+        Assert.Contains("Kill\n          Label: \"Kills\"\n          Value: \"8\"", screen.Replace("\r", ""));
+        // Stars from the armor left; coins paid and saved; level 2 opens.
+        float left = GameObject.Find("MoveParent").GetComponent<Move>().GetResultStar();
+        int stars = left >= 0.7f ? 3 : left >= 0.4f ? 2 : 1;
+        Assert.Equal(stars, PlayerPrefs.GetInt("Level1"));
+        Assert.Contains("Star" + stars, screen);
+        Assert.DoesNotContain("Star" + (stars + 1), screen);
+        Assert.Equal(TestHost.Text(Win + "/Money/Value"), UIShopData.Money.ToString());
+        Assert.True(UIShopData.Money > 0);
         Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
-        TestHost.Click(Win, "Closed");
-        Engine.Run(0.1f);
+        Host.Line(Win + " Closed");
         Assert.Equal("Sence_Menu", Application.loadedLevelName);
         Assert.Empty(Engine.Exceptions);
     }
@@ -136,6 +143,7 @@ public class BattleTests
     static int Reward(int level, float armorLeft, int starsBefore)
     {
         StartBattle(level);
+        PlayWindow().bWudi = true;
         PlayerPrefs.SetInt("Level" + level, starsBefore);
         Hit().m_Health = Hit().mTotalHealth * armorLeft;
         Engine.Run(16.2f);
@@ -166,41 +174,66 @@ public class BattleTests
     }
 
     [Fact]
-    public void PlayerArmorSmokeDeathAndFail()
+    public void IdlePlayerIsRammedShotSmokesDiesAndFails()
     {
-        StartBattle(1, 2);
-        GameObject player = Player();
-        Assert.Equal(2000f, Hit().mTotalHealth);
-        HealthManager health = player.GetComponent<HealthManager>();
-        health.BeAttacked(800, BulletBelong.Enemy);
-        Assert.Equal(1200f, Hit().m_Health);
+        // Level 20's enemies hit twice as hard as level 1's.
+        StartBattle(20);
+        Assert.Equal(1000f, Hit().mTotalHealth);
+        // Invincible (bWudi), a ram still costs 2 armor and shakes the camera.
+        PlayWindow().bWudi = true;
         Engine.Run(1.1f);
-        // Ramming an enemy at 60% armor: smoke, 2 armor, a camera shake.
-        GameObject enemy = Enemies()[0];
-        enemy.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
-        Assert.True(Hit().mSmoke1.activeSelf);
-        Assert.False(Hit().mSmoke2.activeSelf);
-        Engine.Run(0.1f);
+        Place(Active()[0], 0, Player().transform.forward);
+        Engine.Run(0.04f);
+        Assert.Equal(998f, Hit().m_Health);
         Assert.NotEqual(new Vector3(0, 6, -25), GameObject.Find("MoveParent/FlightCamera").transform.localPosition);
-        health.BeAttacked(600, BulletBelong.Enemy);
-        Engine.Run(1f);
-        enemy.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
-        Assert.True(Hit().mSmoke2.activeSelf);
-        Assert.Equal(0.298f, GameObject.Find("MoveParent").GetComponent<Move>().GetResultStar(), 3);
-        UIPlayWindow hud = GameObject.Find(Hud).GetComponent<UIPlayWindow>();
-        hud.bWudi = true;
-        health.BeAttacked(5000, BulletBelong.Enemy);
-        Assert.True(player.activeSelf);
-        hud.bWudi = false;
-        health.BeAttacked(5000, BulletBelong.Enemy);
-        Assert.False(player.activeSelf);
+        PlayWindow().bWudi = false;
+        // Flying on, it is shot: the red flash, smoke at 60% and 30%, then death and the fail window.
+        bool flash = false;
+        float smoke1At = -1, smoke2At = -1;
+        FlightOnHit hit = Hit();
+        for (int i = 0; i < 6000 && hit.gameObject.activeSelf; i++)
+        {
+            Engine.Run(0.02f);
+            flash |= GameObject.Find(Hud + "/RedBlood") != null;
+            if (smoke1At < 0 && hit.mSmoke1.activeSelf) smoke1At = hit.m_Health / hit.mTotalHealth;
+            if (smoke2At < 0 && hit.mSmoke2.activeSelf) smoke2At = hit.m_Health / hit.mTotalHealth;
+        }
+        Assert.True(flash);
+        Assert.InRange(smoke1At, 0.5f, 0.6f);
+        Assert.InRange(smoke2At, 0.2f, 0.3f);
         Assert.Null(GameObject.Find(Hud + "/Controls"));
         Assert.False(GameObject.Find("MoveParent").GetComponent<Move>().enabled);
-        Assert.Contains(Engine.Roots, g => g.name == "WW2jp_Deadnoplane(Clone)");
-        Engine.Run(1.1f);
-        TestHost.Click(UI + "UIFailWindow(Clone)", "Closed");
-        Engine.Run(0.1f);
+        Host.Line("key None");
+        Assert.True(Shown("UIFailWindow"));
+        Host.Line(UI + "UIFailWindow(Clone) Closed " + UI + "UIFailWindow(Clone)/Close");
         Assert.Equal("Sence_Menu", Application.loadedLevelName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void HeldArrowKeysSteerAndTheEdgeTurnsThePlaneBack()
+    {
+        StartBattle();
+        PlayWindow().bWudi = true;
+        Transform plane = GameObject.Find("MoveParent").transform;
+        // Left held: a quarter turn in 1.5 s, the way back in 3 s; up held: a half loop.
+        Host.Click("key LeftArrow");
+        Engine.Run(1.5f);
+        Assert.True(plane.forward.x < -0.95f);
+        Engine.Run(1.5f);
+        Input.ReleaseKeys();
+        float y = plane.position.y;
+        Host.Line("key UpArrow");
+        Assert.True(plane.position.y > y + 200);
+        Vector3 heading = plane.forward;
+        Host.Line("key None");
+        Assert.True(Vector3.Angle(heading, plane.forward) < 0.1f);
+        // At the edge 6000 away it turns back toward the middle on its own, whatever is held.
+        plane.position = new Vector3(0, 300, 5900);
+        plane.rotation = Quaternion.identity;
+        Host.Click("key RightArrow");
+        Engine.Run(2f);
+        Assert.True(plane.forward.z < -0.5f);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -239,6 +272,7 @@ public class BattleTests
     public void EffectsAndHudAidsRunOverTime()
     {
         StartBattle();
+        PlayWindow().bWudi = true;
         Transform model = GameObject.Find("MoveParent/WW2/Swallow").transform;
         Transform sun = GameObject.Find("Sun").transform, carrier = GameObject.Find("Scene/carrier").transform;
         Vector3 sunAt = sun.position, carrierAt = carrier.position;
@@ -281,11 +315,12 @@ public class BattleTests
         foreach (GameObject e in Active()) Place(e, 500, player.forward);
         Engine.Run(0.04f);
         Assert.Null(GameObject.Find(Hud + "/ArrowParent/Arrow"));
-        // The HUD's red flash flickers for a second, then hides.
-        GameObject red = GameObject.Find(Hud).transform.FindChild("RedBlood").gameObject;
-        red.SetActive(true);
-        Engine.Run(1.1f);
-        Assert.False(red.activeSelf);
+        // The arrow's enemy shot down, it points at another.
+        Kill(ShowDirectionArrow.mTargetArrow);
+        Engine.Run(0.04f);
+        Assert.True(ShowDirectionArrow.mTargetArrow != null);
+        // The frame rate is drawn.
+        Assert.Contains("GUI: \"50\"", Host.Screen());
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -49,6 +49,14 @@ public static class TestHost
 
     public static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
+    /// <summary>The line a player types to turn the battle plane toward the point: an arrow key held for 3 s.</summary>
+    public static string KeyToward(Vector3 point)
+    {
+        Vector3 local = GameObject.Find("MoveParent").transform.InverseTransformPoint(point);
+        if (local.z < 0 || Mathf.Abs(local.x) > Mathf.Abs(local.y)) return local.x > 0 ? "key RightArrow" : "key LeftArrow";
+        return local.y > 0 ? "key UpArrow" : "key DownArrow";
+    }
+
     /// <summary>Static fields of the game and stand-in types go back to their values at first use.</summary>
     static void ResetStatics()
     {

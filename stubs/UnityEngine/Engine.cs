@@ -30,6 +30,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> s_StartQueue = new List<MonoBehaviour>();
         static List<Component> s_Deferred;
         static string s_PendingLevel;
+        static HashSet<Renderer> s_Visible = new HashSet<Renderer>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
         internal static void Register(GameObject go) { s_Objects.Add(go); }
@@ -412,12 +413,16 @@ namespace UnityEngine
             Time.smoothDeltaTime = dt;
             RunStarts();
             Broadcast(Running(true), "FixedUpdate");
+            Physics.StepTriggers();
             Time.fixedTime += dt;
             RunStarts();
             Broadcast(Running(true), "Update");
             RunInvokes();
             RunCoroutines();
             Broadcast(Running(true), "LateUpdate");
+            UpdateVisibility();
+            GUI.Drawn.Clear();
+            Broadcast(Running(true), "OnGUI");
             RunDestroys();
             Input.EndFrame();
             if (s_PendingLevel != null)
@@ -425,6 +430,38 @@ namespace UnityEngine
                 string level = s_PendingLevel;
                 s_PendingLevel = null;
                 LoadScene(level);
+            }
+        }
+
+        /// <summary>
+        /// A renderer is seen while its position is in front of the main camera and inside the
+        /// screen; its object's scripts get OnBecameVisible and OnBecameInvisible as that changes.
+        /// </summary>
+        static void UpdateVisibility()
+        {
+            Camera cam = Camera.main;
+            HashSet<Renderer> visible = new HashSet<Renderer>();
+            foreach (Renderer r in cam != null ? FindAll<Renderer>() : new List<Renderer>())
+            {
+                Vector3 v = cam.WorldToViewportPoint(r.transform.position);
+                if (r.enabled && v.z > cam.nearClipPlane && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f) visible.Add(r);
+            }
+            foreach (Renderer r in visible)
+            {
+                if (!s_Visible.Contains(r)) SendAll(r.gameObject, "OnBecameVisible");
+            }
+            foreach (Renderer r in s_Visible)
+            {
+                if (!visible.Contains(r) && r && r.gameObject.activeInHierarchy) SendAll(r.gameObject, "OnBecameInvisible");
+            }
+            s_Visible = visible;
+        }
+
+        static void SendAll(GameObject go, string message)
+        {
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            {
+                if (!mb.m_Destroyed && go.activeInHierarchy) Send(mb, message);
             }
         }
 
@@ -470,6 +507,9 @@ namespace UnityEngine
             s_StartQueue.Clear();
             s_Deferred = null;
             s_PendingLevel = null;
+            s_Visible.Clear();
+            Physics.Reset();
+            GUI.Drawn.Clear();
             Exceptions.Clear();
             QuitRequested = false;
             Time.Reset();

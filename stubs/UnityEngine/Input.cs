@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input: keys the host presses (PressKey) for one frame; no touch, mouse or axis input.
+// Stand-in for UnityEngine's Input: keys the host presses (PressKey) for one frame or holds (HoldKey) until released; the "Horizontal" and "Vertical" axes read the held arrow keys; no touch or mouse input.
 using System;
 using System.Collections.Generic;
 
@@ -49,6 +49,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_Tapped = new HashSet<KeyCode>();
 		static Touch[] s_Touches = new Touch[0];
 		static Vector3 s_MousePosition;
 
@@ -64,13 +65,32 @@ namespace UnityEngine
 		public static int touchCount { get { return s_Touches.Length; } }
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
 
-		/// <summary>No stick or keyboard axis is set here, so every axis is at rest.</summary>
-		public static float GetAxis(string axisName) { return 0f; }
+		/// <summary>-1, 0 or 1 from the held arrow keys; other axes are at rest.</summary>
+		public static float GetAxis(string axisName)
+		{
+			if (axisName == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) ? 1f : 0f);
+			if (axisName == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) ? 1f : 0f);
+			return 0f;
+		}
 
 		/// <summary>Host-facing: a tap, down and held during the next frame.</summary>
 		public static void PressKey(KeyCode key)
 		{
+			HoldKey(key);
+			s_Tapped.Add(key);
+		}
+
+		/// <summary>Host-facing: down during the next frame, held until ReleaseKeys.</summary>
+		public static void HoldKey(KeyCode key)
+		{
 			if (s_Held.Add(key)) s_Down.Add(key);
+		}
+
+		/// <summary>Host-facing: every held key comes up.</summary>
+		public static void ReleaseKeys()
+		{
+			s_Up.UnionWith(s_Held);
+			s_Held.Clear();
 		}
 
 		/// <summary>Forgets all input (Engine.Reset calls it).</summary>
@@ -79,17 +99,19 @@ namespace UnityEngine
 			s_Held.Clear();
 			s_Down.Clear();
 			s_Up.Clear();
+			s_Tapped.Clear();
 			s_Touches = new Touch[0];
 			s_MousePosition = Vector3.zero;
 		}
 
-		/// <summary>Called by Engine at the end of each frame: a pressed key is released.</summary>
+		/// <summary>Called by Engine at the end of each frame: a pressed key is released, a held one stays.</summary>
 		internal static void EndFrame()
 		{
 			s_Down.Clear();
 			s_Up.Clear();
-			s_Up.UnionWith(s_Held);
-			s_Held.Clear();
+			s_Up.UnionWith(s_Tapped);
+			s_Held.ExceptWith(s_Tapped);
+			s_Tapped.Clear();
 		}
 	}
 }

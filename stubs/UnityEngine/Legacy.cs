@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's legacy, render and attribute types the scripts name (GUIText, GUITexture, GUI, RectTransform, RenderSettings, Light, Renderer, ScriptableObject, attributes, platform enums): fields only, nothing is drawn.
+// Stand-in for UnityEngine's legacy, render and attribute types the scripts name (GUIText, GUITexture, GUI, RectTransform, RenderSettings, Light, Renderer, ScriptableObject, attributes, platform enums): fields only, nothing is drawn; GUI.Label's texts are kept for the host to print.
 using System;
 
 namespace UnityEngine
@@ -18,8 +18,12 @@ namespace UnityEngine
 
 	public static class GUI
 	{
+		/// <summary>Host-facing: the texts the last frame's OnGUI calls drew.</summary>
+		public static readonly System.Collections.Generic.List<string> Drawn = new System.Collections.Generic.List<string>();
+
 		public static void Label(Rect position, string text)
 		{
+			Drawn.Add(text);
 		}
 	}
 
@@ -60,6 +64,7 @@ namespace UnityEngine
 		public float intensity = 1f;
 	}
 
+	/// <summary>Draws nothing; Engine sends OnBecameVisible/OnBecameInvisible as its position enters and leaves the main camera's view.</summary>
 	public class Renderer : Component
 	{
 		public bool enabled = true;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics: Collider/BoxCollider/SphereCollider/Rigidbody as data, Physics.Raycast/OverlapSphere as plain geometry over enabled colliders of active scene objects; no simulation, no collision or trigger messages.
+// Stand-in for UnityEngine's physics: Collider/BoxCollider/SphereCollider/Rigidbody as data, Physics.Raycast/OverlapSphere as plain geometry over enabled colliders of active scene objects, and trigger messages from plain overlap tests after each FixedUpdate; no simulation, no collision messages.
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +19,18 @@ namespace UnityEngine
 		internal virtual bool OverlapsSphere(Vector3 centre, float radius)
 		{
 			return false;
+		}
+
+		internal virtual bool Overlaps(Collider other)
+		{
+			return false;
+		}
+
+		// A sphere around the whole collider, for a quick miss.
+		internal virtual void Bounds(out Vector3 centre, out float radius)
+		{
+			centre = transform.position;
+			radius = 0f;
 		}
 	}
 
@@ -76,6 +88,46 @@ namespace UnityEngine
 			Vector3 closest = new Vector3(Mathf.Clamp(p.x, -half.x, half.x), Mathf.Clamp(p.y, -half.y, half.y), Mathf.Clamp(p.z, -half.z, half.z));
 			return (p - closest).sqrMagnitude <= radius * radius;
 		}
+
+		internal override bool Overlaps(Collider other)
+		{
+			BoxCollider box = other as BoxCollider;
+			if (box == null) return other.Overlaps(this);
+			Vector3 ca, ha, cb, hb;
+			Quaternion ra, rb;
+			Frame(out ca, out ra, out ha);
+			box.Frame(out cb, out rb, out hb);
+			Vector3[] a = { ra * Vector3.right, ra * Vector3.up, ra * Vector3.forward };
+			Vector3[] b = { rb * Vector3.right, rb * Vector3.up, rb * Vector3.forward };
+			List<Vector3> axes = new List<Vector3>(a);
+			axes.AddRange(b);
+			foreach (Vector3 u in a)
+			{
+				foreach (Vector3 v in b) axes.Add(Vector3.Cross(u, v));
+			}
+			// Separating axis test: the boxes miss when their projections part on any axis.
+			Vector3 d = cb - ca;
+			foreach (Vector3 axis in axes)
+			{
+				if (axis.sqrMagnitude < 1E-8f) continue;
+				float ra2 = 0f, rb2 = 0f;
+				for (int i = 0; i < 3; i++)
+				{
+					ra2 += ha[i] * Math.Abs(Vector3.Dot(a[i], axis));
+					rb2 += hb[i] * Math.Abs(Vector3.Dot(b[i], axis));
+				}
+				if (Math.Abs(Vector3.Dot(d, axis)) > ra2 + rb2) return false;
+			}
+			return true;
+		}
+
+		internal override void Bounds(out Vector3 centre, out float radius)
+		{
+			Vector3 half;
+			Quaternion rot;
+			Frame(out centre, out rot, out half);
+			radius = half.magnitude;
+		}
 	}
 
 	/// <summary>Sphere: center in local space, radius scaled by the largest axis of transform.lossyScale.</summary>
@@ -116,6 +168,19 @@ namespace UnityEngine
 			Frame(out c, out r);
 			return (centre - c).magnitude <= r + radius;
 		}
+
+		internal override bool Overlaps(Collider other)
+		{
+			Vector3 c;
+			float r;
+			Frame(out c, out r);
+			return other.OverlapsSphere(c, r);
+		}
+
+		internal override void Bounds(out Vector3 centre, out float radius)
+		{
+			Frame(out centre, out radius);
+		}
 	}
 
 	/// <summary>No simulation: velocity is plain data and forces move nothing.</summary>
@@ -142,6 +207,60 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+		/// <summary>
+		/// Called by Engine after each FixedUpdate: for each pair of enabled colliders on active
+		/// objects, one of them a trigger, OnTriggerEnter on the first step they overlap,
+		/// OnTriggerStay while they do and OnTriggerExit when they part, to both objects' scripts.
+		/// </summary>
+		internal static void StepTriggers()
+		{
+			List<Collider> colliders = ActiveColliders();
+			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+			List<(Collider, Collider, string)> messages = new List<(Collider, Collider, string)>();
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				Collider a = colliders[i];
+				Vector3 ca;
+				float ra;
+				a.Bounds(out ca, out ra);
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider b = colliders[j];
+					if (!a.isTrigger && !b.isTrigger || a.gameObject == b.gameObject) continue;
+					Vector3 cb;
+					float rb;
+					b.Bounds(out cb, out rb);
+					if ((ca - cb).sqrMagnitude > (ra + rb) * (ra + rb) || !a.Overlaps(b)) continue;
+					(Collider, Collider) pair = (a, b);
+					touching.Add(pair);
+					messages.Add((a, b, s_Touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter"));
+				}
+			}
+			foreach ((Collider, Collider) pair in s_Touching)
+			{
+				if (!touching.Contains(pair) && pair.Item1 && pair.Item2) messages.Add((pair.Item1, pair.Item2, "OnTriggerExit"));
+			}
+			s_Touching = touching;
+			foreach ((Collider a, Collider b, string message) in messages)
+			{
+				SendTrigger(a, b, message);
+				SendTrigger(b, a, message);
+			}
+		}
+
+		static void SendTrigger(Collider to, Collider other, string message)
+		{
+			if (!to || !to.gameObject.activeInHierarchy) return;
+			foreach (MonoBehaviour mb in to.GetComponents<MonoBehaviour>())
+			{
+				System.Reflection.MethodInfo m = Engine.FindMethod(mb.GetType(), message, other);
+				if (m != null && !mb.m_Destroyed && mb.gameObject.activeInHierarchy) Engine.Call(mb, m, m.GetParameters().Length == 1 ? new object[] { other } : null);
+			}
+		}
+
+		internal static void Reset() { s_Touching.Clear(); }
 		static List<Collider> ActiveColliders()
 		{
 			List<Collider> result = new List<Collider>();
