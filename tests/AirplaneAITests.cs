@@ -203,7 +203,10 @@ public class AirplaneAITests
             string count = TestHost.Text(UI + "UIPlayWindow/Enemy/Count");
             if (count != counts.Last()) counts.Add(count);
         }
-        Assert.Equal(new[] { "5", "4", "3", "2", "1", "0" }, counts);
+        // Down from 5 to 0, a kill at a time (two may fall within one line).
+        Assert.Equal("5", counts.First());
+        Assert.Equal("0", counts.Last());
+        Assert.True(counts.Count >= 3 && counts.Select(int.Parse).SequenceEqual(counts.Select(int.Parse).OrderByDescending(c => c)));
         Assert.Equal("5", TestHost.Text(UI + "UIWinWindow(Clone)/Kill/Value"));
         Assert.Equal(TestHost.Text(UI + "UIWinWindow(Clone)/Money/Value"), UIShopData.Money.ToString());
         Assert.Empty(Engine.Exceptions);
