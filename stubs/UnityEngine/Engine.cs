@@ -441,10 +441,13 @@ namespace UnityEngine
         {
             Camera cam = Camera.main;
             HashSet<Renderer> visible = new HashSet<Renderer>();
-            foreach (Renderer r in cam != null ? FindAll<Renderer>() : new List<Renderer>())
+            if (cam != null)
             {
-                Vector3 v = cam.WorldToViewportPoint(r.transform.position);
-                if (r.enabled && v.z > cam.nearClipPlane && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f) visible.Add(r);
+                foreach (Renderer r in FindAll<Renderer>())
+                {
+                    Vector3 v = cam.WorldToViewportPoint(r.transform.position);
+                    if (r.enabled && v.z > cam.nearClipPlane && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f) visible.Add(r);
+                }
             }
             foreach (Renderer r in visible)
             {
@@ -457,11 +460,13 @@ namespace UnityEngine
             s_Visible = visible;
         }
 
-        static void SendAll(GameObject go, string message)
+        /// <summary>The message, with its argument if any, to every script of an active object that has it (no error when none has).</summary>
+        internal static void SendAll(GameObject go, string message, object arg = null)
         {
             foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
             {
-                if (!mb.m_Destroyed && go.activeInHierarchy) Send(mb, message);
+                MethodInfo m = FindMethod(mb.GetType(), message, arg);
+                if (m != null && !mb.m_Destroyed && go.activeInHierarchy) Call(mb, m, m.GetParameters().Length == 1 ? new object[] { arg } : null);
             }
         }
 

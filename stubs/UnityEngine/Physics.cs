@@ -217,22 +217,20 @@ namespace UnityEngine
 		internal static void StepTriggers()
 		{
 			List<Collider> colliders = ActiveColliders();
+			Vector3[] centres = new Vector3[colliders.Count];
+			float[] radii = new float[colliders.Count];
+			for (int i = 0; i < colliders.Count; i++) colliders[i].Bounds(out centres[i], out radii[i]);
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider, string)> messages = new List<(Collider, Collider, string)>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				Collider a = colliders[i];
-				Vector3 ca;
-				float ra;
-				a.Bounds(out ca, out ra);
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider b = colliders[j];
 					if (!a.isTrigger && !b.isTrigger || a.gameObject == b.gameObject) continue;
-					Vector3 cb;
-					float rb;
-					b.Bounds(out cb, out rb);
-					if ((ca - cb).sqrMagnitude > (ra + rb) * (ra + rb) || !a.Overlaps(b)) continue;
+					float reach = radii[i] + radii[j];
+					if ((centres[i] - centres[j]).sqrMagnitude > reach * reach || !a.Overlaps(b)) continue;
 					(Collider, Collider) pair = (a, b);
 					touching.Add(pair);
 					messages.Add((a, b, s_Touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter"));
@@ -245,18 +243,8 @@ namespace UnityEngine
 			s_Touching = touching;
 			foreach ((Collider a, Collider b, string message) in messages)
 			{
-				SendTrigger(a, b, message);
-				SendTrigger(b, a, message);
-			}
-		}
-
-		static void SendTrigger(Collider to, Collider other, string message)
-		{
-			if (!to || !to.gameObject.activeInHierarchy) return;
-			foreach (MonoBehaviour mb in to.GetComponents<MonoBehaviour>())
-			{
-				System.Reflection.MethodInfo m = Engine.FindMethod(mb.GetType(), message, other);
-				if (m != null && !mb.m_Destroyed && mb.gameObject.activeInHierarchy) Engine.Call(mb, m, m.GetParameters().Length == 1 ? new object[] { other } : null);
+				if (a) Engine.SendAll(a.gameObject, message, b);
+				if (b) Engine.SendAll(b.gameObject, message, a);
 			}
 		}
 
