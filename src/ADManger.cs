@@ -140,6 +140,7 @@ public class ADManger : MonoBehaviour {
     void OnInterstisialsLoaded()
     {
         IsInterstisialsAdReady = true;
+        retryCount = 0;
     }
     void OnInterstisialsFailed()
     {

@@ -325,6 +325,7 @@ public class AirplaneAI : MonoBehaviour
         {
             return;
         }
+        mCurrentDistance = Vector3.Distance(transform.position, mZero.position);
         // Two thresholds give a band. Past 15000 units the plane heads for mZero, and it only
         // picks a random waypoint again once back inside 12000, so it doesn't flip between them.
         if (mCurrentDistance > mMaxDistance)
@@ -527,7 +528,7 @@ public class AirplaneAI : MonoBehaviour
             AudioManager.Instance.PlayEffects(effect, "boom", 0.3f);
             GameObject.Destroy(effect, 1f);
             GameObject.Destroy(other.gameObject);
-            mHealth -= 10f;
+            BeAttack(10f, BulletBelong.Player);
             Debug.Log(bIsFriend + " Be Attack " + mHealth);
             return;
         }
@@ -693,7 +694,8 @@ public class AirplaneAI : MonoBehaviour
     }
  
     /// <summary>
-    /// Frees the slot only if this plane took one, so mCurrentLockNum is never decremented twice.
+    /// Frees the slot only if this plane took one, so mCurrentLockNum is never decremented twice,
+    /// and drops a lock still pending.
     /// </summary>
     void CancelLock()
     {
@@ -702,6 +704,7 @@ public class AirplaneAI : MonoBehaviour
             mCurrentLockNum--;
             bPrepareLock = false;
         }
+        CancelInvoke("LockEnemy");
         bLock = false;
     }
  
@@ -841,11 +844,12 @@ public class AirplaneAI : MonoBehaviour
         int _current = mZiDanPos.Count;
         while (_current > 0)
         {
-            if (!mBulletList.ContainsKey(currentOuter))
+            _current--;
+            if (!mBulletList.ContainsKey(_current))
             {
-                var _plane = F3DFXController.instance.PlamaBeam(mZiDanPos[currentOuter].transform.position, mZiDanPos[currentOuter].transform.rotation, transform);
+                var _plane = F3DFXController.instance.PlamaBeam(mZiDanPos[_current].transform.position, mZiDanPos[_current].transform.rotation, transform);
                 var _effect = _plane.gameObject;
-                mBulletList.Add(currentOuter, _effect);
+                mBulletList.Add(_current, _effect);
                 if (bIsFriend)
                 {
                     _effect.name = "bullet_normal_friend_effect";
@@ -857,11 +861,10 @@ public class AirplaneAI : MonoBehaviour
             }
             else
             {
-                mBulletList[currentOuter].SetActive(true);
+                mBulletList[_current].SetActive(true);
             }
  
-            mBulletEffectList.Add(currentOuter);
-            _current--;
+            mBulletEffectList.Add(_current);
  
         }
     }
@@ -928,16 +931,15 @@ public class AirplaneAI : MonoBehaviour
         {
             mTextureObj.SetActive(false);
         }
-        // Resets health and lock flags before deactivation, so the object comes back ready if it
-        // is reactivated.
+        // Resets health and lock flags, freeing a lock slot it holds, before deactivation, so the
+        // object comes back ready if it is reactivated.
         Rebirth();
         this.gameObject.SetActive(false);
     }
     void Rebirth()
     {
         mHealth = mHealthTotal;
-        bLock = false;
-        bPrepareLock = false;
+        CancelLock();
     }
  
     public bool GetFriend()

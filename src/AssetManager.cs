@@ -159,7 +159,7 @@ public class AssetManager:MonoBehaviour
 			UnityEngine.GameObject obj = UnityEngine.Object.Instantiate(m_DicAssetList[ResourcePath]) as UnityEngine.GameObject;
 			obj.transform.parent = parent.transform;
 			obj.transform.localPosition = new Vector3(0, 0, 0);
-			obj.transform.rotation = new Quaternion();
+			obj.transform.rotation = Quaternion.identity;
 			obj.transform.localScale = new Vector3(1, 1, 1);
 			return obj;
 		}
@@ -167,7 +167,7 @@ public class AssetManager:MonoBehaviour
 		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(obj2) as UnityEngine.GameObject;
 		clone.transform.parent = parent.transform;
 		clone.transform.localPosition = new Vector3(0, 0, 0);
-		clone.transform.rotation = new Quaternion();
+		clone.transform.rotation = Quaternion.identity;
 		clone.transform.localScale = new Vector3(1, 1, 1);
 		return clone;
 	}

@@ -298,15 +298,16 @@ public class AudioManager
 		{
 			return;
 		}
-		// A fresh source is added on every call and never recorded.
+		// A fresh source is added on every call, never recorded, and destroyed once its clip has
+		// played.
 		AudioSource m_audioEffect  = obj.AddComponent<AudioSource>();
 		m_audioEffect.minDistance = 100;
 		m_audioEffect.maxDistance = 800;	
 		m_audioEffect.volume = m_soundvolume;
-		// Plays a copy of the clip, not the clip itself.
-		m_audioEffect.clip = GameObject.Instantiate(_audio.clip) as AudioClip;        
+		m_audioEffect.clip = _audio.clip;        
 		m_audioEffect.loop = false;
 		m_audioEffect.Play();
+		GameObject.Destroy(m_audioEffect, _audio.clip.length);
 	}
 	
 	
@@ -345,7 +346,7 @@ public class AudioManager
 		m_audioEffect.minDistance = 100;
 		m_audioEffect.maxDistance = 800;
 		m_audioEffect.volume = m_soundvolume;
-		m_audioEffect.clip = GameObject.Instantiate(_audio) as AudioClip;        
+		m_audioEffect.clip = _audio;        
 		m_audioEffect.loop = false;
 		m_audioEffect.Play();
 	}
@@ -423,7 +424,7 @@ public class AudioManager
 		m_audioEffect.minDistance = 100;
 		m_audioEffect.maxDistance = 800;
 		m_audioEffect.volume = m_soundvolume;
-		m_audioEffect.clip = GameObject.Instantiate(_audio) as AudioClip;
+		m_audioEffect.clip = _audio;
 		m_audioEffect.loop = true;
 		m_audioEffect.Play();
 	}

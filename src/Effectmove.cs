@@ -2,7 +2,7 @@ using UnityEngine;
  
 public class Effectmove : MonoBehaviour {
  
-    private Quaternion quaternion = Quaternion.EulerAngles(30, 0, 0);
+    private Quaternion quaternion = Quaternion.Euler(30, 0, 0);
  
     /// <summary>
     /// Eases 10% toward the fixed rotation and moves 0.5 units every frame, so speed depends on

@@ -43,7 +43,7 @@ public class FlightOnHit : MonoBehaviour
     /// </summary>
     public void CollisionPlane()
     {
-        if (bStartCollision)
+        if (bStartCollision || bInvincible)
         {
             return;
         }
@@ -132,8 +132,8 @@ public class FlightOnHit : MonoBehaviour
  
     public void BeAttack(float _damage)
     {
-        // Damage is ignored while the play window's bWudi flag is set.
-        if (m_playwindow.bWudi)
+        // Damage is ignored while the play window's bWudi flag or SetInvicible is set.
+        if (m_playwindow.bWudi || bInvincible)
         {
             return;
         }

@@ -193,12 +193,16 @@ public class NewEnemy : MonoBehaviour
 
     private int RandomPosition()
     {
+        // A wave that has used up every point starts on them again.
+        if (m_PList.Count == 0)
+        {
+            InitPositionList();
+        }
         int index = UnityEngine.Random.Range(0, m_PList.Count);
 
-        // At least one remaining point must be 200 units or more from the player, or this loop
-        // does not end. Points are removed as a wave spawns, so a wave must not need more distant
-        // points than exist.
-        while (!CheckDistance(index))
+        // A point 200 units or more from the player is preferred; with none left, a nearer one is
+        // taken.
+        while (!CheckDistance(index) && Enumerable.Range(0, m_PList.Count).Any(CheckDistance))
         {
             index = UnityEngine.Random.Range(0, m_PList.Count);
         }
@@ -323,16 +327,19 @@ public class NewEnemy : MonoBehaviour
     {
 
             InitPositionList();
+            int spawned = 0;
             foreach (var key in _group.Keys)
             {
                 // EnemyOdd is a percentage of the wave count. Fractions round up through the loop,
-                // e.g. count 10 at 25 gives 2.5 and spawns 3.
+                // e.g. count 10 at 25 gives 2.5 and spawns 3, but the wave never spawns more than
+                // its count, which is what m_daycount counts.
                 float resultCount = (float)count * (float)_group[key].EnemyOdd * 0.01f;
-                 for (int i = 0; i < resultCount; i++)
+                 for (int i = 0; i < resultCount && spawned < count; i++, spawned++)
                  {
                      int address = RandomPosition();
                      Transform trans = m_PList[address];
-                     // The point is removed so two enemies of one wave never share it.
+                     // The point is removed so two enemies of one wave share one only once all
+                     // are used.
                      m_PList.Remove(trans);
                      RefreshEnemy(trans, _group[key].EnemyId, HealthAddition, AttackAddition, address, _paoNum, _paoSpeed, _reload, _planeNum, BulletNum, BulletRate, planeAI);
                  }
@@ -453,14 +460,14 @@ public class NewEnemy : MonoBehaviour
 
     /// <summary>
     /// Parses "id,odd,id,odd" pairs into keys 1, 2, … in order, e.g. "3,60,5,40" gives {1:(3,60),
-    /// 2:(5,40)}. Parsing stops once fewer than four characters remain. Non-numeric text throws in
+    /// 2:(5,40)}. Parsing stops once fewer than three characters remain. Non-numeric text throws in
     /// int.Parse.
     /// </summary>
     Dictionary<int, EnemyGroup> FormatEnemyGroup(string group)
     {
         int index = 0;
         Dictionary<int, EnemyGroup> mlist = new Dictionary<int, EnemyGroup>();
-        while (group.Length >= 4)
+        while (group.Length >= 3)
         {
             index++;
             int i = group.IndexOf(",");

@@ -72,13 +72,14 @@ public class ShowDirectionArrow : MonoBehaviour
     {
         if (mTargetArrow == null && NewEnemy.m_EnemyList.Count > 0)
         {
-            float mindistance = 0;
+            float mindistance = float.MaxValue;
             float mCurrentDistance = 0;
             foreach (GameObject ins in NewEnemy.m_EnemyList)
             {
                 mCurrentDistance = Vector3.Distance(ins.transform.position, mPlayer.transform.position);
-                if (mCurrentDistance > mindistance)
+                if (mCurrentDistance < mindistance)
                 {
+                    mindistance = mCurrentDistance;
                     mTargetArrow = ins;
 
                 }

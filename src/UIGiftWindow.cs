@@ -17,12 +17,16 @@ public class UIGiftWindow : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// The collider is turned off so the same card cannot be picked twice. Timeline: the face
-	/// changes at 0.25 s, partway through the flip; the other cards open at 1.5 s; the window
-	/// closes at 5 s.
+	/// The collider is turned off so the same card cannot be picked twice, and once one is picked
+	/// no other card pays. Timeline: the face changes at 0.25 s, partway through the flip; the
+	/// other cards open at 1.5 s; the window closes at 5 s.
 	/// </summary>
 	public void GetItemGift(GameObject obj)
 	{
+		if(m_item!=null)
+		{
+			return;
+		}
 		obj.GetComponent<TweenRotation>().Play(true);
 		obj.collider.enabled = false;
 		m_item = obj;

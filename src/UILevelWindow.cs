@@ -47,21 +47,25 @@ public class UILevelWindow : MonoBehaviour {
 		Invoke("ShowLoading",1f);
 		Invoke("ShowGame",2f);
 	}
+	// The level InitPosition last turned to; 0 before any level is played.
+	static int m_positionedLevel;
 	void InitPosition()
 	{
-		// Assumes 21 levels per stage. Example: Level 45 gives 45/21 + 1 = 3. A result of 5 has no
-		// stage button, so it returns early.
-		int num = EnemyData.Level/21+1;
-		if(num==5)
+		// Assumes 21 levels per stage from Id 1. Example: Level 45 gives 44/21 + 1 = 3. A result of
+		// 5 has no stage button, so it returns early. It turns to a level's stage once, so a stage
+		// the player chose afterwards, saved as LevelState, is reopened.
+		int num = (EnemyData.Level-1)/21+1;
+		if(num==5 || EnemyData.Level==m_positionedLevel)
 		return;
+		m_positionedLevel = EnemyData.Level;
 		GameObject obj = m_GridParent.transform.FindChild(num.ToString()).gameObject;
 		changeStage(obj);
 	}
 	void ScrollLevel()
 	{
-		// Position within a 21-level block. Example: Level 37 gives 16, which is above 15, so the
-		// list scrolls toward its end.
-		int num = EnemyData.Level%21;
+		// Position within a 21-level block, from 1. Example: Level 37 gives 16, which is above 15,
+		// so the list scrolls toward its end.
+		int num = (EnemyData.Level-1)%21+1;
 		if(num>15)
 		{
 			m_scrollbar.value = 1;

@@ -58,10 +58,17 @@ public class AirplaneAITests
         AirplaneAI friend = Plane("Friend0");
         Transform target = friend.mSpaceTarget;
         Assert.Same(GameObject.Find("SkyTarget").transform, target.parent);
-        friend.transform.position = target.position + new Vector3(0, 0, -30000);
+        friend.transform.position = target.position + new Vector3(0, 0, -8000);
         friend.transform.rotation = Quaternion.LookRotation(Vector3.right);
         Engine.Run(5f);
         Assert.True(AngleTo(friend, target.position) < 5f);
+        // Past 15000 from "Zero" it heads back there, and wanders again inside 12000.
+        friend.transform.position = new Vector3(20000, 500, 0);
+        Engine.Run(0.02f);
+        Assert.Same(GameObject.Find("Zero").transform, friend.mSpaceTarget);
+        friend.transform.position = new Vector3(11000, 500, 0);
+        Engine.Run(0.02f);
+        Assert.Same(target.parent, friend.mSpaceTarget.parent);
         // Flying into a "Cube" picks another point.
         GameObject cube = new GameObject("Cube");
         cube.AddComponent<BoxCollider>();
@@ -132,6 +139,9 @@ public class AirplaneAITests
         Engine.Run(0.02f);
         Assert.Equal(2, AirplaneAI.mCurrentLockNum);
         Assert.False(Get<bool>(locked, "bLock"));
+        // A locked plane shot down frees its slot.
+        enemies.First(e => Get<bool>(e, "bLock")).BeAttack(1000, BulletBelong.Player);
+        Assert.Equal(1, AirplaneAI.mCurrentLockNum);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -176,16 +186,22 @@ public class AirplaneAITests
     {
         StartBattle();
         AirplaneAI enemy = Plane("Enemy0");
-        GameObject rocket = new GameObject("PlayerRocket");
-        rocket.AddComponent<SphereCollider>();
-        rocket.transform.position = enemy.transform.position + enemy.transform.forward * 10;
-        Engine.Run(0.1f);
-        Assert.True(rocket == null);
+        System.Func<GameObject> fire = () =>
+        {
+            GameObject shot = new GameObject("PlayerRocket");
+            shot.AddComponent<SphereCollider>();
+            shot.transform.position = enemy.transform.position + enemy.transform.forward * 10;
+            Engine.Run(0.1f);
+            return shot;
+        };
+        Assert.True(fire() == null);
         // Health 110 at level 1, less one rocket's 10.
         enemy.BeAttack(99, BulletBelong.Player);
         Assert.True(enemy.gameObject.activeSelf);
-        enemy.BeAttack(1, BulletBelong.Player);
+        // The rocket that empties its health shoots it down, a kill of the player's.
+        fire();
         Assert.False(enemy.gameObject.activeSelf);
+        Assert.Equal(1, GoodsBirth.mTargetCurrentNum);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -203,6 +203,10 @@ public class BattleTests
         Assert.InRange(smoke2At, 0.2f, 0.3f);
         Assert.Null(GameObject.Find(Hud + "/Controls"));
         Assert.False(GameObject.Find("MoveParent").GetComponent<Move>().enabled);
+        // The wreck eases toward a 30-degree pitch.
+        Engine.Run(1f);
+        Transform wreck = Engine.Roots.First(g => g.name == "WW2jp_Deadnoplane(Clone)").transform;
+        Assert.True(Quaternion.Angle(wreck.rotation, Quaternion.Euler(30, 0, 0)) < 1f);
         Host.Line("key None");
         Assert.True(Shown("UIFailWindow"));
         Host.Line(UI + "UIFailWindow(Clone) Closed " + UI + "UIFailWindow(Clone)/Close");
@@ -312,13 +316,14 @@ public class BattleTests
         foreach (GameObject e in Active()) Place(e, -500, player.forward);
         Engine.Run(0.04f);
         Assert.True(GameObject.Find(Hud + "/ArrowParent/Arrow").activeSelf);
-        foreach (GameObject e in Active()) Place(e, 500, player.forward);
+        List<GameObject> ahead = Active();
+        for (int i = 0; i < ahead.Count; i++) Place(ahead[i], 500 + 200 * i, player.forward);
         Engine.Run(0.04f);
         Assert.Null(GameObject.Find(Hud + "/ArrowParent/Arrow"));
-        // The arrow's enemy shot down, it points at another.
+        // The arrow's enemy shot down, it points at the nearest other.
         Kill(ShowDirectionArrow.mTargetArrow);
         Engine.Run(0.04f);
-        Assert.True(ShowDirectionArrow.mTargetArrow != null);
+        Assert.Same(NewEnemy.m_EnemyList.OrderBy(e => Vector3.Distance(e.transform.position, player.position)).First(), ShowDirectionArrow.mTargetArrow);
         // The frame rate is drawn.
         Assert.Contains("GUI: \"50\"", Host.Screen());
         Assert.Empty(Engine.Exceptions);
@@ -330,13 +335,24 @@ public class BattleTests
         StartBattle();
         NewEnemy spawner = GameObject.Find("NewEnemy").GetComponent<NewEnemy>();
         BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-        object group = typeof(NewEnemy).GetMethod("FormatEnemyGroup", flags).Invoke(spawner, new object[] { "11,30,12,70" });
+        MethodInfo format = typeof(NewEnemy).GetMethod("FormatEnemyGroup", flags);
+        object group = format.Invoke(spawner, new object[] { "11,30,12,70" });
         MethodInfo refresh = typeof(NewEnemy).GetMethods(flags).First(m => m.Name == "RefreshEnemy" && m.GetParameters().Length == 11);
-        // 30% and 70% of 5 planes: 1.5 and 3.5 round up to 2 and 4.
+        // 30% and 70% of 5 planes: 1.5 and 3.5 round up to 2 and 4, but the wave stops at its 5.
         refresh.Invoke(spawner, new object[] { 5, group, 1f, 1f, 0, 0f, 0f, 0, 20, 1f, new PlaneAIParameter() });
         Assert.Equal(2, Enemies().Count(e => e.name == "11"));
-        Assert.Equal(4, Enemies().Count(e => e.name == "12"));
+        Assert.Equal(3, Enemies().Count(e => e.name == "12"));
         Assert.Equal(5, Active().Count);
+        // A last pair of one digit each is read too.
+        Dictionary<int, EnemyGroup> pairs = (Dictionary<int, EnemyGroup>)format.Invoke(spawner, new object[] { "11,95,2,5" });
+        Assert.Equal(new[] { 2, 5 }, new[] { pairs[2].EnemyId, pairs[2].EnemyOdd });
+        // A wave larger than the 8 points, the player at one of them: far points first, then the
+        // near one, then all of them again.
+        Vector3 near = GameObject.Find("SkyTarget/T1").transform.position;
+        GameObject.Find("MoveParent").transform.position = near;
+        refresh.Invoke(spawner, new object[] { 10, format.Invoke(spawner, new object[] { "11,100" }), 1f, 1f, 0, 0f, 0f, 0, 20, 1f, new PlaneAIParameter() });
+        Assert.Equal(15, Enemies().Count);
+        Assert.Equal(1, Enemies().Skip(5).Count(e => e.transform.position == near + new Vector3(0, 0, 20)));
         Assert.Empty(Engine.Exceptions);
     }
 }

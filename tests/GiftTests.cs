@@ -20,6 +20,10 @@ public class GiftTests
         Assert.Equal(0, money % 100);
         Assert.Equal(money.ToString(), TestHost.Text(Gift + "/Cards/2/Label"));
         Assert.Null(GameObject.Find(Gift + "/Cards/2/b1"));
+        // A second card tapped before the others open pays nothing.
+        TestHost.Click(Gift, "GetItemGift", Gift + "/Cards/1");
+        Engine.Run(0.3f);
+        Assert.Equal(money, UIShopData.Money);
         Engine.Run(1.5f);
         Assert.NotEqual("", TestHost.Text(Gift + "/Cards/1/Label"));
         Assert.NotEqual("", TestHost.Text(Gift + "/Cards/3/Label"));

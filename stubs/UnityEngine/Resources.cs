@@ -4,7 +4,11 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        /// <summary>Seconds; the blank placeholder clips last none.</summary>
+        public float length { get { return 0f; } }
+    }
 
     public class Texture : Object
     {
