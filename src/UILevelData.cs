@@ -74,8 +74,7 @@ public class UILevelData{
 				count+=star;
 			}
 		}
-		int num = (int)((float)count/(dblist.Count*3f)*100f);
-		return num;
+		return (int)(count/(dblist.Count*3f)*100f);
 	}
     public static int GetLevelMoney(int Level)
     {
@@ -107,20 +106,19 @@ public class UILevelData{
 	public static int GetMaxFinish()
 	{
 		Init();
-		int num = 0;
+		int maxFinish = 0;
 		foreach(DB_Level row in m_LevelList.Values)
 		{
 			if(PlayerPrefs.GetInt("Level"+row.Id)==0)
 			{
-				num = row.Id-1;
-				return num;
+				return row.Id-1;
 			}		
 		}
 	 	if(PlayerPrefs.GetInt("Level"+m_LevelList.Count.ToString())>0)
 		{
-			num = m_LevelList.Count;
+			maxFinish = m_LevelList.Count;
 		}
-		return num;
+		return maxFinish;
 	}
 	/// <summary>
 	/// Marks every level as cleared with one star, which also unlocks all of them.
@@ -139,9 +137,9 @@ public class UILevelData{
 	/// </summary>
 	public static float GetLevelAddition(int Level)
 	{
-		int num = PlayerPrefs.GetInt("BattleShip");
+		int battleShip = PlayerPrefs.GetInt("BattleShip");
 		DB_Level dr = m_LevelList[Level];
-		switch(num)
+		switch(battleShip)
 		{
 			case 1:
 			{
