@@ -54,19 +54,19 @@ public class UILevelWindow : MonoBehaviour {
 		// Assumes 21 levels per stage from Id 1. Example: Level 45 gives 44/21 + 1 = 3. A result of
 		// 5 has no stage button, so it returns early. It turns to a level's stage once, so a stage
 		// the player chose afterwards, saved as LevelState, is reopened.
-		int num = (EnemyData.Level-1)/21+1;
-		if(num==5 || EnemyData.Level==m_positionedLevel)
+		int stage = (EnemyData.Level-1)/21+1;
+		if(stage==5 || EnemyData.Level==m_positionedLevel)
 		return;
 		m_positionedLevel = EnemyData.Level;
-		GameObject obj = m_GridParent.transform.FindChild(num.ToString()).gameObject;
+		GameObject obj = m_GridParent.transform.FindChild(stage.ToString()).gameObject;
 		changeStage(obj);
 	}
 	void ScrollLevel()
 	{
 		// Position within a 21-level block, from 1. Example: Level 37 gives 16, which is above 15,
 		// so the list scrolls toward its end.
-		int num = (EnemyData.Level-1)%21+1;
-		if(num>15)
+		int levelInStage = (EnemyData.Level-1)%21+1;
+		if(levelInStage>15)
 		{
 			m_scrollbar.value = 1;
 			m_panel.GetComponent<UIScrollView>().Scroll(-8);
@@ -177,26 +177,26 @@ public class UILevelWindow : MonoBehaviour {
 		{
 			// Each cell is a fresh copy of the prefab, so any state not set below comes from the
 			// prefab.
-			GameObject d = AssetManager.Instantiate(m_prefab,m_parent.transform);
-			d.transform.localPosition = new Vector3(0,0,0);
-			d.SetActive(true);
+			GameObject cell = AssetManager.Instantiate(m_prefab,m_parent.transform);
+			cell.transform.localPosition = new Vector3(0,0,0);
+			cell.SetActive(true);
 			// The "000" format pads to three digits, e.g. 7 becomes "007"; StartGame parses it
 			// back.
-			d.name = string.Format("{0:000}",dr.Id);
-			UILabel label=d.transform.FindChild("Button/Label").GetComponent<UILabel>();
+			cell.name = string.Format("{0:000}",dr.Id);
+			UILabel label=cell.transform.FindChild("Button/Label").GetComponent<UILabel>();
 			label.text = dr.LevelIndex.ToString();
-			UISprite l1 = d.transform.FindChild("Button/lock").GetComponent<UISprite>();
-			UISprite s1 = d.transform.FindChild("Button/1").GetComponent<UISprite>();
-			UISprite s2 = d.transform.FindChild("Button/2").GetComponent<UISprite>();
-			UISprite s3 = d.transform.FindChild("Button/3").GetComponent<UISprite>();
-			UISprite boss1 = d.transform.FindChild("Button/boss1").GetComponent<UISprite>();
-			UISprite boss2 = d.transform.FindChild("Button/boss2").GetComponent<UISprite>();
+			UISprite l1 = cell.transform.FindChild("Button/lock").GetComponent<UISprite>();
+			UISprite s1 = cell.transform.FindChild("Button/1").GetComponent<UISprite>();
+			UISprite s2 = cell.transform.FindChild("Button/2").GetComponent<UISprite>();
+			UISprite s3 = cell.transform.FindChild("Button/3").GetComponent<UISprite>();
+			UISprite boss1 = cell.transform.FindChild("Button/boss1").GetComponent<UISprite>();
+			UISprite boss2 = cell.transform.FindChild("Button/boss2").GetComponent<UISprite>();
 			int starnum = UILevelData.GetLevelStar(dr.Id);
 			// Locked cells lose their collider so they cannot start a game. Star values above 3
 			// fall through and keep the prefab's look.
 			if(starnum==-1)
 			{
-				d.GetComponentInChildren<BoxCollider>().enabled = false;
+				cell.GetComponentInChildren<BoxCollider>().enabled = false;
 				label.enabled = false;
 				l1.alpha = 1;
 				s1.alpha = 0;
