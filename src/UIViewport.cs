@@ -57,7 +57,7 @@ public class UIViewport : MonoBehaviour
 
 			// The orthographic size follows the viewport height, e.g. fullSize 1 at height 0.5
 			// gives 0.5.
-			float aspect = fullSize * rect.height;
+			float size = fullSize * rect.height;
 
 			if (rect != mCam.rect)
 			{
@@ -65,9 +65,9 @@ public class UIViewport : MonoBehaviour
 			}
 
 			// Adjust the orthographic size so it's in line with NGUI's scaling
-			if (mCam.orthographicSize != aspect)
+			if (mCam.orthographicSize != size)
 			{
-				mCam.orthographicSize = aspect;
+				mCam.orthographicSize = size;
 			}
 		}
 	}
