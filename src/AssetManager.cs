@@ -34,8 +34,7 @@ public class AssetManager:MonoBehaviour
 		{
 			return m_DicAssetList[ResourcePath];
 		}
-		UnityEngine.Object obj = ResourceLoad(ResourcePath);
-		return obj;
+		return ResourceLoad(ResourcePath);
 	}
 
 	/// <summary>
@@ -48,12 +47,10 @@ public class AssetManager:MonoBehaviour
 		{
 			if (m_DicAssetList.ContainsKey(ResourcePath))
 			{
-				UnityEngine.GameObject obj = UnityEngine.Object.Instantiate(m_DicAssetList[ResourcePath]) as UnityEngine.GameObject;
-				return obj;
+				return UnityEngine.Object.Instantiate(m_DicAssetList[ResourcePath]) as UnityEngine.GameObject;
 			}
-			UnityEngine.GameObject obj2 = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
-			UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(obj2) as UnityEngine.GameObject;
-			return clone;
+			UnityEngine.GameObject prefab = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
+			return UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
 		}
 		catch (System.Exception)
 		{
@@ -98,8 +95,8 @@ public class AssetManager:MonoBehaviour
 			obj.transform.rotation = trans.rotation;
 			return obj;
 		}
-		UnityEngine.GameObject obj2 = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
-		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(obj2) as UnityEngine.GameObject;
+		UnityEngine.GameObject prefab = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
+		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
 		clone.transform.position = trans.position;
 		clone.transform.rotation = trans.rotation;
 		return clone;
@@ -115,18 +112,18 @@ public class AssetManager:MonoBehaviour
 			return obj;
 		}
 
-		UnityEngine.GameObject obj2 = null;
+		UnityEngine.GameObject prefab = null;
 		UnityEngine.GameObject clone = null;
 		try
 		{
-			obj2 = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
-			clone = UnityEngine.Object.Instantiate(obj2) as UnityEngine.GameObject;
+			prefab = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
+			clone = UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
 
 			clone.transform.position = trans;
 		}
 		catch (System.Exception)
 		{
-			Debug.LogError(ResourcePath + " obj " + obj2 + " clone " + clone);
+			Debug.LogError(ResourcePath + " obj " + prefab + " clone " + clone);
 		}
 		return clone;
 	}
@@ -140,8 +137,8 @@ public class AssetManager:MonoBehaviour
 			obj.transform.position = trans;
 			return obj;
 		}
-		UnityEngine.GameObject obj2 = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
-		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(obj2) as UnityEngine.GameObject;
+		UnityEngine.GameObject prefab = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
+		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
 		clone.transform.parent = parent.transform;
 		clone.transform.position = trans;
 		return clone;
@@ -163,8 +160,8 @@ public class AssetManager:MonoBehaviour
 			obj.transform.localScale = new Vector3(1, 1, 1);
 			return obj;
 		}
-		UnityEngine.GameObject obj2 = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
-		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(obj2) as UnityEngine.GameObject;
+		UnityEngine.GameObject prefab = ResourceLoad(ResourcePath) as UnityEngine.GameObject;
+		UnityEngine.GameObject clone = UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
 		clone.transform.parent = parent.transform;
 		clone.transform.localPosition = new Vector3(0, 0, 0);
 		clone.transform.rotation = Quaternion.identity;
