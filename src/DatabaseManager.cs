@@ -74,8 +74,7 @@ public class DatabaseManager
     public List<DB_Audio> GetAudio()
     {
         string Sql = "SELECT * FROM Audio";
-        List<DB_Audio> lDB_Audio = sqlManager.Query<DB_Audio>(Sql);
-        return lDB_Audio;
+        return sqlManager.Query<DB_Audio>(Sql);
     }
 
     //按照名字获取music
@@ -92,78 +91,67 @@ public class DatabaseManager
     public List<DB_DayRefresh> GetDayRefresh()
     {
         string Sql = "SELECT * FROM DayRefresh";
-        List<DB_DayRefresh> lDB = sqlManager.Query<DB_DayRefresh>(Sql);
-        return lDB;
+        return sqlManager.Query<DB_DayRefresh>(Sql);
     }
 
     public List<DB_Ship> GetAllShip()
     {
         string Sql = "SELECT * FROM Ship";
-        List<DB_Ship> Data = sqlManager.Query<DB_Ship>(Sql);
-        return Data;
+        return sqlManager.Query<DB_Ship>(Sql);
     }
 
     public List<DB_ShipItemLevel> GetShipItemLevel()
     {
         string Sql = "SELECT * FROM ShipItemLevel";
-        List<DB_ShipItemLevel> Data = sqlManager.Query<DB_ShipItemLevel>(Sql);
-        return Data;
+        return sqlManager.Query<DB_ShipItemLevel>(Sql);
     }
 
     public List<DB_Plane> GetAllPlane()
     {
         string Sql = "SELECT * FROM Plane";
-        List<DB_Plane> Data = sqlManager.Query<DB_Plane>(Sql);
-        return Data;
+        return sqlManager.Query<DB_Plane>(Sql);
     }
 
     public List<DB_PlaneItemLevel> GetPlaneItemLevel()
     {
         string Sql = "SELECT * FROM PlaneItemLevel";
-        List<DB_PlaneItemLevel> Data = sqlManager.Query<DB_PlaneItemLevel>(Sql);
-        return Data;
+        return sqlManager.Query<DB_PlaneItemLevel>(Sql);
     }
 
     public List<DB_Level> GetLevel()
     {
         string Sql = "SELECT * FROM Level";
-        List<DB_Level> Data = sqlManager.Query<DB_Level>(Sql);
-        return Data;
+        return sqlManager.Query<DB_Level>(Sql);
     }
 
     public List<DB_Checkpoint> GetCheckpoint()
     {
         string Sql = "SELECT * FROM CHECKPOINT";
-        List<DB_Checkpoint> Data = sqlManager.Query<DB_Checkpoint>(Sql);
-        return Data;
+        return sqlManager.Query<DB_Checkpoint>(Sql);
     }
 
     public List<DB_CheckpointControl> GetCheckpointControl()
     {
         string Sql = "SELECT * FROM CHECKPOINTCONTROL";
-        List<DB_CheckpointControl> Data = sqlManager.Query<DB_CheckpointControl>(Sql);
-        return Data;
+        return sqlManager.Query<DB_CheckpointControl>(Sql);
     }
 
     public List<DB_WeaponsType> GetWeaponType()
     {
         string Sql = "SELECT * FROM WEAPONTYPE";
-        List<DB_WeaponsType> Data = sqlManager.Query<DB_WeaponsType>(Sql);
-        return Data;
+        return sqlManager.Query<DB_WeaponsType>(Sql);
     }
 
     public List<DB_PlaneType> GetPlaneType()
     {
         string Sql = "SELECT * FROM PLANETYPE";
-        List<DB_PlaneType> Data = sqlManager.Query<DB_PlaneType>(Sql);
-        return Data;
+        return sqlManager.Query<DB_PlaneType>(Sql);
     }
 
     public List<DB_PlayerLevel> GetPlayerLevel()
     {
         string Sql = "SELECT * FROM PLAYERLEVEL";
-        List<DB_PlayerLevel> Data = sqlManager.Query<DB_PlayerLevel>(Sql);
-        return Data;
+        return sqlManager.Query<DB_PlayerLevel>(Sql);
     }
 
     public void UpdateLevel(int star,int level)
@@ -213,7 +201,7 @@ public class DatabaseManager
     /// </summary>
     public void UpdateSql(string sql)
     {
-        int i = sqlManager.Execute(sql);
+        sqlManager.Execute(sql);
     }
 
     public void ShipItemLevelUp(int id, int index)
