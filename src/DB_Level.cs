@@ -44,11 +44,11 @@ public class DB_Level
     /// <summary>
     /// Explicit backing field; behaves like the other auto-properties.
     /// </summary>
-    int fn;
+    int rewardMoney;
     public int RewardMoney
     {
-        get { return fn; }
-        set { fn = value; }
+        get { return rewardMoney; }
+        set { rewardMoney = value; }
     }
     public int ReplayMoney
     {
