@@ -127,12 +127,12 @@ public class AirplaneAI : MonoBehaviour
     /// </summary>
     void BulletShoot()
     {
-        float _random = 5f;
-        Vector3 _vector3 = new Vector3(UnityEngine.Random.Range(-_random, _random), UnityEngine.Random.Range(-_random, _random), UnityEngine.Random.Range(-_random, _random)) / 100f;
+        float _spread = 5f;
+        Vector3 _offset = new Vector3(UnityEngine.Random.Range(-_spread, _spread), UnityEngine.Random.Range(-_spread, _spread), UnityEngine.Random.Range(-_spread, _spread)) / 100f;
         // Spread is vertical only. Adding up to ±0.05 to the unit forward vector tilts the shot by
         // at most about 2.9 degrees.
-        _vector3 = new Vector3(0, UnityEngine.Random.Range(-_random, _random), 0) / 100f;
-        Vector3 _forward = this.transform.forward + _vector3;
+        _offset = new Vector3(0, UnityEngine.Random.Range(-_spread, _spread), 0) / 100f;
+        Vector3 _forward = this.transform.forward + _offset;
         if (mZiDanPos.Count == 0)
         {
             return;
@@ -147,18 +147,18 @@ public class AirplaneAI : MonoBehaviour
         {
             return;
         }
-        var _obj = AssetManager.Instantiate("Prefab/Effects/sniper_beam");
-        _obj.transform.rotation = mZiDanPos[currentOuter].transform.rotation;
-        _obj.transform.position = mZiDanPos[currentOuter].transform.position;
-        _forward = this.transform.forward + _vector3;
-        _obj.transform.forward = _forward;
+        var _beam = AssetManager.Instantiate("Prefab/Effects/sniper_beam");
+        _beam.transform.rotation = mZiDanPos[currentOuter].transform.rotation;
+        _beam.transform.position = mZiDanPos[currentOuter].transform.position;
+        _forward = this.transform.forward + _offset;
+        _beam.transform.forward = _forward;
         if (bIsFriend)
         {
-            _obj.name = "bullet_normal_friend";
+            _beam.name = "bullet_normal_friend";
         }
         else
         {
-            _obj.name = "bullet_normal_enemy";
+            _beam.name = "bullet_normal_enemy";
         }
         // Muzzle flashes are created once per muzzle index and reused on later shots.
         if (!mZidan1.ContainsKey(currentOuter))
@@ -197,12 +197,12 @@ public class AirplaneAI : MonoBehaviour
     /// </summary>
     void InitTarget()
     {
-        var _target = GameObject.Find("SkyTarget");
-        var _num = _target.transform.childCount;
-        for (int i = 0; i < _num; i++)
+        var _skyTarget = GameObject.Find("SkyTarget");
+        var _childCount = _skyTarget.transform.childCount;
+        for (int i = 0; i < _childCount; i++)
         {
-            var _trans = _target.transform.GetChild(i);
-            mSpaceTargetList.Add(_trans);
+            var _waypoint = _skyTarget.transform.GetChild(i);
+            mSpaceTargetList.Add(_waypoint);
         }
     }
  
@@ -212,30 +212,30 @@ public class AirplaneAI : MonoBehaviour
     /// </summary>
     void InitWeapons()
     {
-        int _num = 1;
+        int _index = 1;
  
         while (true)
         {
-            var _m_trans = transform.FindChild(planeName + "/Z" + _num.ToString());
-            if (_m_trans == null)
+            var _muzzle = transform.FindChild(planeName + "/Z" + _index.ToString());
+            if (_muzzle == null)
             {
                 break;
             }
-            mZiDanPos.Add(_m_trans.gameObject);
-            _num++;
+            mZiDanPos.Add(_muzzle.gameObject);
+            _index++;
         }
         mZiDanCount = mZiDanPos.Count;
  
-        _num = 1;
+        _index = 1;
         while (true)
         {
-            var _m_trans = transform.FindChild(planeName + "/P" + _num.ToString());
-            if (_m_trans == null)
+            var _cannon = transform.FindChild(planeName + "/P" + _index.ToString());
+            if (_cannon == null)
             {
                 break;
             }
-            mPao.Add(_m_trans);
-            _num++;
+            mPao.Add(_cannon);
+            _index++;
         }
         mPaoCount = mPao.Count;
     }
@@ -401,9 +401,9 @@ public class AirplaneAI : MonoBehaviour
         transform.rotation = Quaternion.Lerp(transform.rotation, mQuaternion, Time.fixedDeltaTime * 5f);
     }
  
-    public void RealAttack(GameObject _tmp)
+    public void RealAttack(GameObject _target)
     {
-        mAttackTarget = _tmp;
+        mAttackTarget = _target;
         Attacking();
     }
  
@@ -549,8 +549,8 @@ public class AirplaneAI : MonoBehaviour
     /// </summary>
     private void BestAvoidDirection(Transform _tran)
     {
-        int _rondom = UnityEngine.Random.Range(0, 4);
-        switch (_rondom)
+        int _axis = UnityEngine.Random.Range(0, 4);
+        switch (_axis)
         {
             case 0:
                 mAvoidDirection = _tran.InverseTransformDirection(Vector3.left);
@@ -847,8 +847,8 @@ public class AirplaneAI : MonoBehaviour
             _current--;
             if (!mBulletList.ContainsKey(_current))
             {
-                var _plane = F3DFXController.instance.PlamaBeam(mZiDanPos[_current].transform.position, mZiDanPos[_current].transform.rotation, transform);
-                var _effect = _plane.gameObject;
+                var _beam = F3DFXController.instance.PlamaBeam(mZiDanPos[_current].transform.position, mZiDanPos[_current].transform.rotation, transform);
+                var _effect = _beam.gameObject;
                 mBulletList.Add(_current, _effect);
                 if (bIsFriend)
                 {
@@ -956,13 +956,13 @@ public class AirplaneAI : MonoBehaviour
     /// Speed is scaled per step. A Speed of 5000 gives 50 units per step. RotationSpeed is
     /// converted to degrees per step by multiplying by fixedDeltaTime.
     /// </summary>
-    public void InitAirplane(DB_Checkpoint _tmp)
+    public void InitAirplane(DB_Checkpoint _checkpoint)
     {
-        mMaxSpeed = _tmp.Speed / 100f;
+        mMaxSpeed = _checkpoint.Speed / 100f;
         mLowSpeed = mMaxSpeed;
-        mRotaionSpeed = _tmp.RotationSpeed * Time.fixedDeltaTime;
-        mDamage = _tmp.Damage;
-        mHealthTotal = _tmp.Health;
+        mRotaionSpeed = _checkpoint.RotationSpeed * Time.fixedDeltaTime;
+        mDamage = _checkpoint.Damage;
+        mHealthTotal = _checkpoint.Health;
         mHealth = mHealthTotal;
     }
  
