@@ -20,18 +20,18 @@ public class FlightOnHit : MonoBehaviour
     void Start()
     {
         // Armor comes from the selected plane. The "Wizard" level always uses plane id 999.
-        int _wingmanId = 0;
+        int _planeId = 0;
  
         if (Application.loadedLevelName == "Wizard")
         {
-            _wingmanId = 999;
+            _planeId = 999;
         }
         else
         {
-            _wingmanId = PlayerPrefs.GetInt("BattleShip");
+            _planeId = PlayerPrefs.GetInt("BattleShip");
         }
  
-        var _plane = UIShopData.GetPlaneById(_wingmanId);
+        var _plane = UIShopData.GetPlaneById(_planeId);
  
         m_Health = _plane.Armor * UIShopData.GetPlaneItemValueF(1);
         mTotalHealth = m_Health;
