@@ -25,7 +25,7 @@ public class MoverMissile : MonoBehaviour {
 		this.gameObject.name = "bullet_rocket";
 		if (move!=null)
 		{
-			mStartSpeed = (float)move.m_speed/100;
+			mStartSpeed = move.m_speed/100;
 		}
 		// The launch heading is tilted slightly upward: 5 units over 3000 ahead.
 		Vector3 dest = this.transform.position + this.transform.forward * 3000+this.transform.up*5;
