@@ -22,7 +22,7 @@ public class RealAttackPoint : MonoBehaviour
         }
         // The inset is authored for a 422-pixel-high screen and scaled by the real height, e.g.
         // 844 pixels doubles it.
-        m_scale = (float)Screen.height / (float)422;
+        m_scale = (float)Screen.height / 422;
         mtex.pixelInset = new Rect(mtex.pixelInset.x * m_scale, mtex.pixelInset.y * m_scale, mtex.pixelInset.width * m_scale, mtex.pixelInset.height * m_scale);
         transform.localPosition = new Vector3(0.5f, 0.5f, 0);
 	}
@@ -83,13 +83,13 @@ public class RealAttackPoint : MonoBehaviour
 
     void CreateBulletPoint()
     {
-        GameObject ob = new GameObject();
-        ob.name = "bullet";
-        ob.transform.position = mPlayer.transform.position;
-        ob.AddComponent<BulletPont>();
+        GameObject bulletPoint = new GameObject();
+        bulletPoint.name = "bullet";
+        bulletPoint.transform.position = mPlayer.transform.position;
+        bulletPoint.AddComponent<BulletPont>();
         // The object is aimed 800 units ahead and 9.5 up from the player, and a new one is created
         // every physics step.
-        ob.transform.LookAt(mPlayer.transform.position + mPlayer.transform.forward * 800 + mPlayer.transform.up * 9.5f);
+        bulletPoint.transform.LookAt(mPlayer.transform.position + mPlayer.transform.forward * 800 + mPlayer.transform.up * 9.5f);
     }
 	
 }
