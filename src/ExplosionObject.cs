@@ -18,9 +18,9 @@ public class ExplosionObject : MonoBehaviour {
             {
                 // Integer Random.Range excludes the maximum, so offsets run -1.0 to 0.9 on x and z
                 // and -1.0 to 1.9 on y, in steps of 0.1.
-                Vector3 newPosition = new Vector3(Random.Range(-10, 10), Random.Range(-10, 20), Random.Range(-10, 10))/10.0f;
-                GameObject obj = (GameObject)Instantiate(Prefab,transform.position+newPosition ,transform.rotation);
-                Destroy(obj, LifeTimeObject);
+                Vector3 offset = new Vector3(Random.Range(-10, 10), Random.Range(-10, 20), Random.Range(-10, 10))/10.0f;
+                GameObject piece = (GameObject)Instantiate(Prefab,transform.position+offset ,transform.rotation);
+                Destroy(piece, LifeTimeObject);
                 float scaled=Scale;
                 if(RandomScale)
                 {
@@ -28,12 +28,12 @@ public class ExplosionObject : MonoBehaviour {
                     scaled=Random.Range(1,Scale);
                 }
                 // A scale of zero or less keeps the prefab's own scale.
-                if(scaled >0) obj.transform.localScale=new Vector3(scaled,scaled,scaled);
-                if (obj.GetComponent<Rigidbody>())
+                if(scaled >0) piece.transform.localScale=new Vector3(scaled,scaled,scaled);
+                if (piece.GetComponent<Rigidbody>())
                 {
                     // Each axis gets an independent force within plus or minus Force.
                     Vector3 newForce = new Vector3(Random.Range(-Force.x, Force.x), Random.Range(-Force.y, Force.y), Random.Range(-Force.z, Force.z));
-                    obj.GetComponent<Rigidbody>().AddForce(newForce);
+                    piece.GetComponent<Rigidbody>().AddForce(newForce);
                 }
             }
         }
