@@ -245,15 +245,15 @@ public class UIShopWindow : MonoBehaviour
         if (m_shipparent.transform.childCount <= 0)
         {
             ClearShipList();
-            foreach (var v in mDB.Values)
+            foreach (var plane in mDB.Values)
             {
                 // Stops at the first plane whose id is above 10. Entries after it are not created,
                 // whatever their ids.
-                if (v.PlaneId > 10)
+                if (plane.PlaneId > 10)
                 {
                     break;
                 }
-                InitShipPosition(v.PlaneId, v.GameAssetPath, v.PlaneName);
+                InitShipPosition(plane.PlaneId, plane.GameAssetPath, plane.PlaneName);
 
             }
         }
@@ -400,18 +400,18 @@ public class UIShopWindow : MonoBehaviour
             m_Dicship.Add(index, obj);
         }
 
-        int sign = 1;
+        int flameNum = 1;
         // Hides flames_flame_blue_1, _2 and so on, stopping at the first missing number, so a gap
         // leaves later flames on.
         while (true)
         {
-            Transform trans = obj.transform.FindChild("flames_flame_blue_" + sign.ToString());
-            if (!trans)
+            Transform flame = obj.transform.FindChild("flames_flame_blue_" + flameNum.ToString());
+            if (!flame)
             {
                 break;
             }
-            trans.gameObject.SetActive(false);
-            sign++;
+            flame.gameObject.SetActive(false);
+            flameNum++;
         }
     }
 
@@ -440,10 +440,10 @@ public class UIShopWindow : MonoBehaviour
         // The upgrade multiplier is shown as a bonus over the base value. Armor 1000 with a
         // multiplier of 1.2 shows "1000 + 200". Armor and speed bonuses are truncated; damage
         // keeps one decimal.
-        float add = (float)ship.Armor * (UIShopData.GetPlaneItemValueF(1) - 1);
-        if (add > 0f)
+        float armorAdd = ship.Armor * (UIShopData.GetPlaneItemValueF(1) - 1);
+        if (armorAdd > 0f)
         {
-            m_armor.text = ship.Armor.ToString() + " + " + ((int)add).ToString();
+            m_armor.text = ship.Armor.ToString() + " + " + ((int)armorAdd).ToString();
         }
         else
         {
@@ -466,7 +466,7 @@ public class UIShopWindow : MonoBehaviour
         }
 
 
-        float speedAdd = (float)ship.Speed * (UIShopData.GetPlaneItemValueF(2) - 1f);
+        float speedAdd = ship.Speed * (UIShopData.GetPlaneItemValueF(2) - 1f);
         if (speedAdd > 0f)
         {
             m_speed.text = ship.Speed.ToString() + " + " + ((int)speedAdd).ToString();
@@ -490,7 +490,7 @@ public class UIShopWindow : MonoBehaviour
         }
 
 
-        float damageAdd = (float)ship.Damage * (UIShopData.GetPlaneItemValueF(3) - 1f);
+        float damageAdd = ship.Damage * (UIShopData.GetPlaneItemValueF(3) - 1f);
         if (damageAdd > 0f)
         {
             m_damage.text = ship.Damage.ToString() + " + " + (damageAdd).ToString("0.0");
@@ -513,7 +513,7 @@ public class UIShopWindow : MonoBehaviour
             m_damageprice.text = damageprice.ToString();
         }
 
-        float TmpReload = (float)ship.Reload;
+        float TmpReload = ship.Reload;
         // Reload improves by shrinking, so the saving is base x (1 - multiplier). A 2.0 s reload
         // with 0.8 shows "2.0s - 0.4s".
         float Less = TmpReload * (1.0f - UIShopData.GetPlaneItemValueF(4));
@@ -541,8 +541,8 @@ public class UIShopWindow : MonoBehaviour
         }
 
 
-        int id = UILevelData.GetMaxFinish();
-        int b = PlayerPrefs.GetInt(ship.PlaneId.ToString());
+        int maxFinish = UILevelData.GetMaxFinish();
+        int buyFlag = PlayerPrefs.GetInt(ship.PlaneId.ToString());
         int a1 = UIShopData.GetPlaneItemPrice(1);
         int a2 = UIShopData.GetPlaneItemPrice(2);
         int a3 = UIShopData.GetPlaneItemPrice(3);
@@ -575,9 +575,9 @@ public class UIShopWindow : MonoBehaviour
         m_missile.text = "×" + ship.MissileMaxNum.ToString();
         //slider
 
-        m_sliderarmor.value = (float)(ship.Armor + add) / 6000.0f;
-        m_silderspeed.value = (float)(ship.Speed + speedAdd) / 800.0f;
-        m_silderdamage.value = (float)(ship.Damage + damageAdd) / 70;
+        m_sliderarmor.value = (ship.Armor + armorAdd) / 6000.0f;
+        m_silderspeed.value = (ship.Speed + speedAdd) / 800.0f;
+        m_silderdamage.value = (ship.Damage + damageAdd) / 70;
         m_silderreload.value = 3.0f / (ship.Reload - Less);
 
 
@@ -609,7 +609,7 @@ public class UIShopWindow : MonoBehaviour
 
             jiantou2.transform.localPosition = new Vector3(-400, 695, 0);
 
-            TweenPosition tp_2 = (TweenPosition)jiantou2.GetComponent<TweenPosition>();
+            TweenPosition tp_2 = jiantou2.GetComponent<TweenPosition>();
 
             tp_2.value = new Vector3(tp_2.value.x, 695, tp_2.value.z);
 
@@ -631,7 +631,7 @@ public class UIShopWindow : MonoBehaviour
             jiantou3.transform.localScale = new Vector3(1f, 1f, 1f);
 
             jiantou3.transform.localPosition = new Vector3(-400, 680, 0);
-            TweenPosition tp_3 = (TweenPosition)jiantou3.GetComponent<TweenPosition>();
+            TweenPosition tp_3 = jiantou3.GetComponent<TweenPosition>();
 
             tp_3.value = new Vector3(tp_3.value.x, 680, tp_3.value.z);
 
@@ -700,16 +700,16 @@ public class UIShopWindow : MonoBehaviour
 
     public void ChangeItem(int id,bool bshow)
     {
-        GameObject tt = null;
+        GameObject soundObj = null;
         if (!UIMenu.Instance.ui)
         {
             // A temporary object carries the sound and is destroyed after 2 s. It is created only
             // when UIMenu has no open window.
-            AudioManager.Instance.PlayEffects(tt = new GameObject(), "bt");
+            AudioManager.Instance.PlayEffects(soundObj = new GameObject(), "bt");
         }
-        if (tt != null)
+        if (soundObj != null)
         {
-            Destroy(tt, 2.0f);
+            Destroy(soundObj, 2.0f);
         }
 
         StopMove();
@@ -777,8 +777,8 @@ public class UIShopWindow : MonoBehaviour
         {
             return;
         }
-        string path = UIShopData.GetPlaneById(m_shipnamet).PlaneName;
-        m_nowshipObj = GameObject.Find("PlaneList/" + m_shipnamet.ToString() + "/target/" + path);
+        string planeName = UIShopData.GetPlaneById(m_shipnamet).PlaneName;
+        m_nowshipObj = GameObject.Find("PlaneList/" + m_shipnamet.ToString() + "/target/" + planeName);
         m_nowshipObj.GetComponent<TweenRotation>().Play(true);
 
     }
@@ -833,10 +833,10 @@ public class UIShopWindow : MonoBehaviour
 
     void CheckBuy(DB_Plane ship)
     {
-        int id = UILevelData.GetMaxFinish();
+        int maxFinish = UILevelData.GetMaxFinish();
         // Planes stay locked until the furthest finished level reaches ship.Level. Both buttons
         // are hidden, and the purchase check is skipped.
-        if (id < ship.Level)
+        if (maxFinish < ship.Level)
         {
             m_btbattleship.SetActive(false);
             m_btbuyship.SetActive(false);
