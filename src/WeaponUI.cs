@@ -44,11 +44,11 @@ public class WeaponUI : MonoBehaviour {
         {
         }
 
-        for (int i2 = 0; i2 < mPlaneType.MissileMaxNum; i2++)
+        for (int i = 0; i < mPlaneType.MissileMaxNum; i++)
         {
         }
 
-        for (int i3 = 0; i3 < mPlaneType.BallisticsMaxNum; i3++)
+        for (int i = 0; i < mPlaneType.BallisticsMaxNum; i++)
         {
         }
     }
