@@ -136,10 +136,10 @@ public class NewEnemy : MonoBehaviour
         List<int> randomList = new List<int>();
         for (int i = 0; i < randomdifend; i++)
         {
-            int num = UnityEngine.Random.Range(0, m_EnemyList.Count);
-            if (!randomList.Contains(num))
+            int enemyIndex = UnityEngine.Random.Range(0, m_EnemyList.Count);
+            if (!randomList.Contains(enemyIndex))
             {
-                randomList.Add(num);
+                randomList.Add(enemyIndex);
             }
             else
             {
@@ -152,7 +152,7 @@ public class NewEnemy : MonoBehaviour
     {
         // This is the fraction of all scheduled enemies killed, e.g. 6 of 24 gives 0.25. When
         // m_daycount is zero the result is NaN or infinity.
-        return (float)m_Count / (float)m_daycount;
+        return (float)m_Count / m_daycount;
     }
 
     static void CheckWaitRefresh()
@@ -242,8 +242,8 @@ public class NewEnemy : MonoBehaviour
 
     private Transform RandomRolePosition()
     {
-        int mIndex = UnityEngine.Random.Range(0, mTran.Count);
-        return mTran[mIndex];
+        int index = UnityEngine.Random.Range(0, mTran.Count);
+        return mTran[index];
     }
 
     void InitDayEnemy()
@@ -263,26 +263,26 @@ public class NewEnemy : MonoBehaviour
             }
             int _count = item.RefreshCount;
             Dictionary<int, EnemyGroup> group = FormatEnemyGroup(item.RefreshRule);
-            EnemyGroupList list1 = new EnemyGroupList();
-            list1.EnemyCount = _count;
-            list1.EnemyGroup = group;
-            list1.RefreshTime = item.RefreshTime;
-            list1.HealthAddition = item.HealthAddition;
-            list1.AttackAddition = item.AttackAddition;
-            list1.PaoNum = item.PaoNum;
-            list1.PaoSpeed = item.PaoSpeed;
-            list1.Reload = item.Reload;
-            list1.PlaneNum = item.PlaneNum;
-            list1.BulletRate = item.BulletRate;
-            list1.BulletNum = item.BulletNum;
-            list1.PlaneAI = new PlaneAIParameter();
-            list1.PlaneAI.WeaponsCoolingTotalTime = item.WeaponsCoolingTotalTime;
-            list1.PlaneAI.mAttactDuration = item.mAttactDuration;
-            list1.PlaneAI.mFreezeDirectionTotalTime = item.mFreezeDirectionTotalTime;
-            list1.PlaneAI.mTrackLockDirectionInterval = item.mTrackLockDirectionInterval;
-            list1.PlaneAI.mTrackLockDirectionTotalTime = item.mTrackLockDirectionTotalTime;
+            EnemyGroupList groupList = new EnemyGroupList();
+            groupList.EnemyCount = _count;
+            groupList.EnemyGroup = group;
+            groupList.RefreshTime = item.RefreshTime;
+            groupList.HealthAddition = item.HealthAddition;
+            groupList.AttackAddition = item.AttackAddition;
+            groupList.PaoNum = item.PaoNum;
+            groupList.PaoSpeed = item.PaoSpeed;
+            groupList.Reload = item.Reload;
+            groupList.PlaneNum = item.PlaneNum;
+            groupList.BulletRate = item.BulletRate;
+            groupList.BulletNum = item.BulletNum;
+            groupList.PlaneAI = new PlaneAIParameter();
+            groupList.PlaneAI.WeaponsCoolingTotalTime = item.WeaponsCoolingTotalTime;
+            groupList.PlaneAI.mAttactDuration = item.mAttactDuration;
+            groupList.PlaneAI.mFreezeDirectionTotalTime = item.mFreezeDirectionTotalTime;
+            groupList.PlaneAI.mTrackLockDirectionInterval = item.mTrackLockDirectionInterval;
+            groupList.PlaneAI.mTrackLockDirectionTotalTime = item.mTrackLockDirectionTotalTime;
             m_daycount += _count;
-            m_RefreshGroup.Add(i, list1);
+            m_RefreshGroup.Add(i, groupList);
         }
         EnemyData.EnemyCount = m_daycount;
     }
@@ -333,7 +333,7 @@ public class NewEnemy : MonoBehaviour
                 // EnemyOdd is a percentage of the wave count. Fractions round up through the loop,
                 // e.g. count 10 at 25 gives 2.5 and spawns 3, but the wave never spawns more than
                 // its count, which is what m_daycount counts.
-                float resultCount = (float)count * (float)_group[key].EnemyOdd * 0.01f;
+                float resultCount = (float)count * _group[key].EnemyOdd * 0.01f;
                  for (int i = 0; i < resultCount && spawned < count; i++, spawned++)
                  {
                      int address = RandomPosition();
@@ -470,16 +470,16 @@ public class NewEnemy : MonoBehaviour
         while (group.Length >= 3)
         {
             index++;
-            int i = group.IndexOf(",");
-            int j = group.IndexOf(",", i + 1);
-            int d = j - i - 1;
-            if (j == -1)
+            int comma = group.IndexOf(",");
+            int nextComma = group.IndexOf(",", comma + 1);
+            int oddLength = nextComma - comma - 1;
+            if (nextComma == -1)
             {
-                d = group.Length - i - 1;
+                oddLength = group.Length - comma - 1;
             }
 
-            int enemyid = int.Parse(group.Substring(0, i));
-            int odd = int.Parse(group.Substring(i + 1, d));
+            int enemyid = int.Parse(group.Substring(0, comma));
+            int odd = int.Parse(group.Substring(comma + 1, oddLength));
 
             EnemyGroup mEnemyGroup = new EnemyGroup();
             mEnemyGroup.EnemyId = enemyid;
@@ -487,13 +487,13 @@ public class NewEnemy : MonoBehaviour
 
             mlist.Add(index, mEnemyGroup);
 
-            if (j == -1)
+            if (nextComma == -1)
             {
                 group = string.Empty;
             }
             else
             {
-                group = group.Substring(j + 1, group.Length - j - 1);
+                group = group.Substring(nextComma + 1, group.Length - nextComma - 1);
             }
 
         }
