@@ -36,7 +36,7 @@ public class ShowDirectionArrow : MonoBehaviour
     {
         // The UI uses a 381-pixel reference height. UIRate turns screen pixels into UI units, e.g.
         // 762 pixels gives 0.5.
-        UIRate = ((float)381)/(float )Screen.height;
+        UIRate = 381f / Screen.height;
         mArrowObj = new GameObject();
         mArrowObj.SetActive(false);
         mArrowObj.layer = 5;
