@@ -351,30 +351,30 @@ public class NewEnemy : MonoBehaviour
     {
         DB_Plane mplane = UIShopData.GetPlaneById(shipid);
         string PlanePath = mplane.GameAssetPath;
-        GameObject playerplane = AssetManager.Instantiate(PlanePath);
-        GameObject mplayer = AssetManager.Instantiate(m_enemy);
+        GameObject enemyplane = AssetManager.Instantiate(PlanePath);
+        GameObject enemy = AssetManager.Instantiate(m_enemy);
 
         // Setting parent keeps the world transform and alters local values, so the model's own
         // local scale and position are saved and restored after reparenting.
-        Vector3 mPlayerScale = playerplane.transform.localScale;
-        Vector3 mPlayerpos = playerplane.transform.localPosition;
-        playerplane.transform.parent = mplayer.transform;
+        Vector3 mPlaneScale = enemyplane.transform.localScale;
+        Vector3 mPlanepos = enemyplane.transform.localPosition;
+        enemyplane.transform.parent = enemy.transform;
 
-        mplayer.name = shipid.ToString();
+        enemy.name = shipid.ToString();
 
-        playerplane.transform.localPosition = mPlayerpos;
+        enemyplane.transform.localPosition = mPlanepos;
 
-        playerplane.transform.localEulerAngles = Vector3.zero;
+        enemyplane.transform.localEulerAngles = Vector3.zero;
 
-        playerplane.transform.localScale = mPlayerScale;
-        playerplane.name = mplane.PlaneName;
+        enemyplane.transform.localScale = mPlaneScale;
+        enemyplane.name = mplane.PlaneName;
 
         // Flame children are hidden from number 1 upward. The loop stops at the first missing
         // number, so any flame after a gap stays visible.
         int flame = 1;
         while (true)
         {
-            Transform flametrans = playerplane.transform.FindChild("flames_flame_blue_" + flame.ToString());
+            Transform flametrans = enemyplane.transform.FindChild("flames_flame_blue_" + flame.ToString());
             if (!flametrans)
                 break;
             flametrans.gameObject.SetActive(false);
@@ -382,30 +382,30 @@ public class NewEnemy : MonoBehaviour
         }
 
 
-        m_EnemyList.Add(mplayer);
+        m_EnemyList.Add(enemy);
 
-        var enemyAi = mplayer.GetComponent<EnemyAi>();
+        var enemyAi = enemy.GetComponent<EnemyAi>();
         enemyAi.InitMyPlane(mplane, HealthAddition, AttackAddition, BulletNum, BulletRate, planeAI);
 
 
-        mplayer.transform.position = tran.transform.position + new Vector3(0, 0, 20);
-        mplayer.transform.localEulerAngles = new Vector3(0, 0, 0);
-        mplayer.transform.parent = GameObject.Find("enemy").transform;
+        enemy.transform.position = tran.transform.position + new Vector3(0, 0, 20);
+        enemy.transform.localEulerAngles = new Vector3(0, 0, 0);
+        enemy.transform.parent = GameObject.Find("enemy").transform;
 
-        Transform wudi = playerplane.transform.FindChild("WuDi");
+        Transform wudi = enemyplane.transform.FindChild("WuDi");
         if (wudi)
         {
             wudi.gameObject.SetActive(false);
         }
 
-        WeaponsManager weaponsManager = playerplane.GetComponent<WeaponsManager>();
+        WeaponsManager weaponsManager = enemyplane.GetComponent<WeaponsManager>();
         enemyAi.mWeaponManger = weaponsManager;
-        HealthManager healthManager = mplayer.GetComponent<HealthManager>();
+        HealthManager healthManager = enemy.GetComponent<HealthManager>();
 
         DB_WeaponsType tballistic = GoodsData.GetWeaponsTypeByIndex(mplane.BallisticsId);
         DB_WeaponsType tlaser = GoodsData.GetWeaponsTypeByIndex(mplane.LaserId);
         DB_WeaponsType tmissile = GoodsData.GetWeaponsTypeByIndex(mplane.MissileId);
-        WeaponPos mweponpos = playerplane.GetComponent<WeaponPos>();
+        WeaponPos mweponpos = enemyplane.GetComponent<WeaponPos>();
         // The fire rate is double the table's BulletRate. Damage is plane damage times wave attack
         // times level addition, truncated, e.g. 40 × 1.5 × 1.2 = 72.
         float Rate = BulletRate * 2f;
@@ -447,13 +447,13 @@ public class NewEnemy : MonoBehaviour
         // releases one per kill.
         if (m_nowcount > 4)
         {
-            mplayer.SetActive(false);
-            m_WaitRefresh.Add(mplayer);
+            enemy.SetActive(false);
+            m_WaitRefresh.Add(enemy);
         }
         else
         {
             m_nowcount++;
-            mplayer.SetActive(true);
+            enemy.SetActive(true);
         }
 
     }
