@@ -135,7 +135,7 @@ public class UIShopWindow : MonoBehaviour
         ChangeInfo();
         bStart = true;
         ptBack.Play(true);
-        AudioManager.Instance.PlaylongEffects(base.gameObject, "fly", 0.6f);
+        AudioManager.Instance.PlaylongEffects(gameObject, "fly", 0.6f);
         CloseNoMoney();
         CheckButtomSprite();
     }
@@ -586,7 +586,7 @@ public class UIShopWindow : MonoBehaviour
     //切换武器升级
     public void ShipItemLevelUp(GameObject obj)
     {
-        AudioManager.Instance.PlayEffects(base.gameObject, "bt");
+        AudioManager.Instance.PlayEffects(gameObject, "bt");
         // The button's name must be the stat type, 1 to 4. A non-numeric name makes int.Parse
         // throw.
         int type = int.Parse(obj.name);
@@ -687,7 +687,7 @@ public class UIShopWindow : MonoBehaviour
     {
         if (!UIMenu.Instance.ui)
         {
-            AudioManager.Instance.PlayEffects(base.gameObject, "turn",0.25f);
+            AudioManager.Instance.PlayEffects(gameObject, "turn",0.25f);
         }
         // StopMove first, so fast switching never leaves two MoveToTarget loops running at once.
         StopMove();
@@ -796,7 +796,7 @@ public class UIShopWindow : MonoBehaviour
     {
         mButtomObj.SetActive(false);
         mTopObj.SetActive(false);
-        AudioManager.Instance.PlayEffects(base.gameObject, "bt");
+        AudioManager.Instance.PlayEffects(gameObject, "bt");
         // Read back by GetBattleShipId the next time the shop opens.
         PlayerPrefs.SetInt("BattleShip", m_shipidnow);
         m_btbattleship.SetActive(false);
@@ -805,7 +805,7 @@ public class UIShopWindow : MonoBehaviour
 
     public void BuyShip()
     {
-        AudioManager.Instance.PlayEffects(base.gameObject, "bt");
+        AudioManager.Instance.PlayEffects(gameObject, "bt");
 
         if (UIShopData.BuyShip(m_shipidnow))
         {
@@ -962,7 +962,7 @@ public class UIShopWindow : MonoBehaviour
     /// </summary>
     public void Closed()
     {
-        AudioManager.Instance.PlayEffects(base.gameObject, "bt");
+        AudioManager.Instance.PlayEffects(gameObject, "bt");
         PtBack();
         Invoke("Des", 1.2f);
     }
