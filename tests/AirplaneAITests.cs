@@ -70,6 +70,7 @@ public class AirplaneAITests
         Engine.Run(0.02f);
         Assert.Same(target.parent, friend.mSpaceTarget.parent);
         // Flying into a "Cube" picks another point.
+        target = friend.mSpaceTarget;
         GameObject cube = new GameObject("Cube");
         cube.AddComponent<BoxCollider>();
         cube.transform.position = friend.transform.position + friend.transform.forward * 10;
